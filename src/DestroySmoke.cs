@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DestroySmoke : MonoBehaviour
+{
+	public float delay;
+
+    void Start ()
+    {
+        Destroy(gameObject, GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length + delay);
+    }
+}
