@@ -1,0 +1,231 @@
+/*
+ * The mission scenes (Stage_1 to Stage_24, Lone_1 to Lone_7), built from the scene's name: the
+ * player and the face, GameManager, MissionHero with its boards and waves, ExitMission, the ground,
+ * the camera, the background, allied soldiers and enemies of every kind, and the prefabs of
+ * bullets and their effects. Stage_1 is the tutorial.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+using static Host;
+
+public static partial class Scenes
+{
+	static GameObject explosion, smoke, muzzle, dust, emptyDust, damage, bullet;
+
+	static void Mission(GameObject root, string name)
+	{
+		int id = int.Parse(name.Split('_')[1]);
+		int mode = name.StartsWith("Lone") ? 2 : 1;
+
+		explosion = Effect<DestroyObject>("Explosion");
+		smoke = Effect<DestroySmoke>("Smoke");
+		muzzle = Effect<DestroyMuzzle>("Muzzle");
+		dust = Prefab("Dust");
+		dust.AddComponent<DestroyGameObject>().xtimed = 0.5f;
+		emptyDust = Prefab("EmptyDust");
+		emptyDust.AddComponent<DestroyGameObject>().xtimed = 0.3f;
+		damage = Effect<HpDamage>("Damage");
+		damage.GetComponent<HpDamage>().DamageText = Txt(damage, "DamageText");
+		bullet = Prefab("Bullet");
+		bullet.tag = "Bullet";
+		bullet.AddComponent<Animator>();
+		bullet.AddComponent<CircleCollider2D>().isTrigger = true;
+		bullet.GetComponent<CircleCollider2D>().radius = 0.1f;
+		bullet.AddComponent<Destructible2D.D2dColliderlessImpact>();
+		bullet.AddComponent<BulletManager>().delay = 3;
+		BulletController shot = bullet.AddComponent<BulletController>();
+		shot.Explosion = explosion;
+		shot.Smoke = smoke;
+		shot.CircleSmoke = smoke;
+		shot.Empty = emptyDust;
+		Fill(shot);
+
+		Obj("Main Camera", root, "MainCamera").AddComponent<Camera>();
+		Obj("Ground", root, "GROUND", 100, -0.5f).AddComponent<BoxCollider2D>().size = new Vector2(400, 1);
+		Obj("LimitMap", root).AddComponent<LimitMap>().MaxRightz = 200;
+		Obj("Background", root).AddComponent<BackgroundMoveScript>().scrollOffset = 20;
+
+		GameObject canvas = Obj("Canvas", root);
+		IconFace face = Obj("Face", canvas).AddComponent<IconFace>();
+		face.HeadCup = new GameObject[21];
+		face.HeadCupBack = new GameObject[21];
+		Fill(face);
+
+		GameObject player = Unit(root, "Player", "Player", 1, 0, 0);
+		player.GetComponent<HpLife>().playerReal = true;
+		player.GetComponent<HpLife>().MyFace = face.gameObject;
+		Fill(player.AddComponent<PlayerData>());
+		Fill(player.AddComponent<BasicSounds>());
+		PlayerController control = player.AddComponent<PlayerController>();
+		control.istutorial = mode == 1 && id == 1;
+		control.TurretAngle = Obj("Turret", player);
+		GameObject firePosition = Obj("FirePosition", control.TurretAngle, null, 0.8f, 0.2f);
+		control.FirePositionX = new GameObject[9];
+		control.Bullet = new GameObject[9];
+		for (int i = 0; i < 9; i++) {
+			control.FirePositionX[i] = firePosition;
+			control.Bullet[i] = bullet;
+		}
+		control.Muzzle = muzzle;
+		control.DustLeft = control.DustRight = dust;
+		control.EmptyDust = emptyDust;
+		Button fire = Btn(canvas, "Fire", null);
+		Holds["Fire"] = new UnityEngine.Events.UnityAction[] { control.shootGun, control.EndFire };
+		control.FiredButton = fire.gameObject;
+		control.JumpButton = Btn(canvas, "Jump", control.Jump).gameObject;
+		control.SwapButton = Obj("Swap", canvas);
+		Btn(control.SwapButton, "Switch", control.SwitchWeaponX);
+		control.Ttext = Txt(canvas, "Tutorial");
+
+		GameManager game = Obj("GameManager", root).AddComponent<GameManager>();
+		game.MyCharacter = player;
+		game.MyFace = face.gameObject;
+
+		ExitMission exit = Obj("ExitMission", root).AddComponent<ExitMission>();
+		exit.ExitPanel = Obj("ExitPanel", root);
+		Btn(exit.ExitPanel, "GoExit", exit.GoExit);
+		Btn(exit.ExitPanel, "Resume", exit.HideExit);
+		Btn(canvas, "Pause", exit.ShowExit);
+
+		MissionHero hero = Obj("MissionHero", root).AddComponent<MissionHero>();
+		hero.MissionId = id;
+		hero.typeMode = mode;
+		hero.MyPlayer = player;
+		hero.Canvass = canvas;
+		hero.Boardz = Obj("Board", canvas);
+		hero.BoardzText = Txt(hero.Boardz, "BoardText");
+		hero.BGMusic = Obj("BGMusic", root);
+		hero.GameOverBoard = Obj("GameOver", root);
+		Txt(hero.GameOverBoard, "GameOverText", "Mission Failed");
+		Btn(hero.GameOverBoard, "Retry", hero.RepeatMission);
+		Btn(hero.GameOverBoard, "Quit", hero.ExitMission);
+		hero.VictoryBoard = Obj("Victory", root);
+		Txt(hero.VictoryBoard, "VictoryText", "Mission Complete");
+		hero.Medal5 = Hidden(Txt(hero.VictoryBoard, "Medal5", "+5 Medals").gameObject);
+		hero.Medal1 = Hidden(Txt(hero.VictoryBoard, "Medal1", "+1 Medal").gameObject);
+		Btn(hero.VictoryBoard, "NextMission", hero.NextMission);
+		Btn(hero.VictoryBoard, "Replay", hero.RepeatMission);
+		Btn(hero.VictoryBoard, "Menu", hero.ExitMission);
+
+		// The first wave is there from the start; the later ones and the friendly army wait hidden
+		// until MissionHero sends them.
+		Soldier(root, "Ally", 1, -3);
+		hero.Wave1 = Obj("Wave1", root);
+		control.RegularSolider = hero.Condition1 = Soldier(hero.Wave1, "Soldier", 2, 12);
+		hero.Condition2 = Soldier(hero.Wave1, "Sniper", 2, 16);
+		control.RegularTank = Tank(hero.Wave1, 22);
+		Truck(hero.Wave1, 28);
+		Plane(hero.Wave1, 34, 5);
+		hero.Wave2 = Wave(root, "Wave2", 40);
+		hero.Wave3 = Wave(root, "Wave3", 44);
+		hero.Wave4 = Wave(root, "Wave4", 48);
+		hero.Wave5 = Wave(root, "Wave5", 52);
+		hero.Wave6 = Wave(root, "Wave6", 56);
+		hero.Wave7 = Wave(root, "Wave7", 60);
+		hero.friendArmy = Hidden(Obj("FriendArmy", root));
+		Soldier(hero.friendArmy, "Ally", 1, -6);
+
+		foreach (Component component in new Component[] { control, player.GetComponent<HpLife>(), hero, exit }) {
+			Fill(component);
+		}
+	}
+
+	static GameObject Effect<T>(string name) where T : Component
+	{
+		GameObject effect = Prefab(name);
+		effect.AddComponent<Animator>();
+		effect.AddComponent<T>();
+		return effect;
+	}
+
+	static GameObject Wave(GameObject root, string name, float x)
+	{
+		GameObject wave = Hidden(Obj(name, root));
+		Soldier(wave, "Soldier", 2, x);
+		return wave;
+	}
+
+	// What every unit has: body, collider, placeholder clips, sound, HitBomb and HpLife. Side 1
+	// fights for the player (tag Player), side 2 is the enemy (tag Enemy) and faces left.
+	static GameObject Unit(GameObject parent, string name, string tag, int side, float x, float y, int hp = 0)
+	{
+		GameObject unit = Obj(name, parent, tag, x, y);
+		unit.transform.localScale = new Vector3(side == 1 ? 1 : -1, 1, 1);
+		unit.AddComponent<Rigidbody2D>();
+		unit.AddComponent<CircleCollider2D>().radius = 0.5f;
+		Clips(unit);
+		unit.AddComponent<AudioSource>();
+		HpLife life = unit.AddComponent<HpLife>();
+		life.NameTag = name;
+		life.Colorxx = side;
+		life.PrefabHeal = damage;
+		HitBomb bomb = unit.AddComponent<HitBomb>();
+		bomb.Sides = side;
+		bomb.PlayerHp = hp;
+		return unit;
+	}
+
+	static GameObject Soldier(GameObject parent, string name, int side, float x)
+	{
+		GameObject unit = Unit(parent, name, side == 1 ? "Player" : "Enemy", side, x, 0, 50);
+		AiEnemy ai = unit.AddComponent<AiEnemy>();
+		ai.SideBullet = side;
+		ai.Bullet = bullet;
+		ai.FirePosition = Obj("FirePosition", unit, null, 0.6f, 0.3f);
+		ai.PlayerAtk = 10;
+		ai.PlayerDmg = 5;
+		ai.DustLeft = ai.DustRight = dust;
+		ai.EmptyDust = emptyDust;
+		Fill(ai);
+		Fill(unit.GetComponent<HpLife>());
+		return unit;
+	}
+
+	static GameObject Tank(GameObject parent, float x)
+	{
+		GameObject unit = Unit(parent, "Tank", "Enemy", 2, x, 0, 200);
+		unit.GetComponent<HpLife>().tank = true;
+		unit.GetComponent<HitBomb>().Flesh = false;
+		AiTankEnemy ai = unit.AddComponent<AiTankEnemy>();
+		ai.SideBullet = 2;
+		ai.Bullet = new GameObject[] { bullet, bullet, bullet };
+		ai.Muzzle = muzzle;
+		ai.DustLeft = ai.DustRight = dust;
+		ai.EmptyDust = emptyDust;
+		ai.PlayerAtk = 20;
+		ai.PlayerDmg = 25;
+		Fill(ai);
+		Fill(unit.GetComponent<HpLife>());
+		return unit;
+	}
+
+	static GameObject Truck(GameObject parent, float x)
+	{
+		GameObject unit = Unit(parent, "Truck", "Enemy", 2, x, 0, 150);
+		unit.GetComponent<HpLife>().Truck = true;
+		unit.GetComponent<HitBomb>().Flesh = false;
+		AiTruck ai = unit.AddComponent<AiTruck>();
+		ai.SideBullet = 2;
+		ai.DustLeft = ai.DustRight = dust;
+		ai.EmptyDust = emptyDust;
+		Fill(ai);
+		Fill(unit.GetComponent<HpLife>());
+		return unit;
+	}
+
+	static GameObject Plane(GameObject parent, float x, float y)
+	{
+		GameObject unit = Unit(parent, "Plane", "Enemy", 2, x, y, 100);
+		unit.GetComponent<HpLife>().Xplane = true;
+		unit.GetComponent<HitBomb>().Flesh = false;
+		PlaneAi ai = unit.AddComponent<PlaneAi>();
+		ai.SideBullet = 2;
+		ai.Bullet = new GameObject[] { bullet, bullet, bullet };
+		ai.Muzzle = muzzle;
+		ai.PlayerAtk = 15;
+		ai.PlayerDmg = 20;
+		Fill(ai);
+		Fill(unit.GetComponent<HpLife>());
+		return unit;
+	}
+}

@@ -1,0 +1,99 @@
+/*
+ * Holds the loaded save for every scene, the name of the scene that the Loader opens next and the
+ * game's tables. AssignValue copies a Game in and GetDataFresh hands out a copy, so a change to the
+ * copy counts only once it is saved and assigned again. Before any save is assigned Reset is 0,
+ * which sends the menu and the missions back to Splash.
+ */
+using UnityEngine;
+
+public static class UserAccountManager
+{
+	public static bool Ads=true;
+	public static string CharName;
+	public static int Reset;
+	public static int Gender;
+	public static int Medal;
+	public static int Coin;
+	public static int Gem;
+	public static int MissionDone;
+	public static int LoneMissionDone;
+	public static int[] ItemClassId=new int[6];
+	public static int[] ItemShopStatus=new int[40];
+	public static int AccesId;
+	public static int EarId;
+	public static int EyeId;
+	public static int HeadId;
+	public static int CharacterId;
+	public static int GunId;
+	public static int BazookaId;
+	public static int CupId;
+	public static int Epoch;
+
+	public static string NextScene;
+
+	public static int BaseHp=100;
+	// HP bonus of the character class (ItemClassId[3]), the cup (ItemClassId[4]) and the props
+	// (ItemClassId[5]); slot 0 is unused.
+	public static int[] StyleHP1={0,0,20,40,60};
+	public static int[] StyleHP2={0,0,5,10,15,20,25,30,35,40,45,50};
+	public static int[] StyleHP3={0,0,10,20};
+
+	// Per weapon id: rifles 1, 2, 3, 4 and 8, bazookas 5, 6 and 7. AutoBullet is the time between
+	// shots in seconds.
+	public static float[] VelocityBullet={0.6f,0.6f,0.65f,0.7f,0.75f,0.3f,0.35f,0.4f,0.8f};
+	public static int[] AtkB={10,10,12,15,18,40,50,60,22};
+	public static int[] DmgB={5,5,6,8,10,30,40,50,12};
+	public static float[] AutoBullet={0.3f,0.3f,0.25f,0.2f,0.15f,1.5f,1.3f,1.2f,0.1f};
+
+	public static void AssignScene(string sceneName){
+		NextScene=sceneName;
+	}
+
+	public static void AssignValue(Game data){
+		Ads=data.Ads;
+		CharName=data.CharName;
+		Reset=data.Reset;
+		Gender=data.Gender;
+		Medal=data.Medal;
+		Coin=data.Coin;
+		Gem=data.Gem;
+		MissionDone=data.MissionDone;
+		LoneMissionDone=data.LoneMissionDone;
+		ItemClassId=(int[])data.ItemClassId.Clone();
+		ItemShopStatus=(int[])data.ItemShopStatus.Clone();
+		AccesId=data.AccesId;
+		EarId=data.EarId;
+		EyeId=data.EyeId;
+		HeadId=data.HeadId;
+		CharacterId=data.CharacterId;
+		GunId=data.GunId;
+		BazookaId=data.BazookaId;
+		CupId=data.CupId;
+		Epoch=data.Epoch;
+	}
+
+	public static Game GetDataFresh(){
+		Game data=new Game();
+		data.Ads=Ads;
+		data.CharName=CharName;
+		data.Reset=Reset;
+		data.Gender=Gender;
+		data.Medal=Medal;
+		data.Coin=Coin;
+		data.Gem=Gem;
+		data.MissionDone=MissionDone;
+		data.LoneMissionDone=LoneMissionDone;
+		data.ItemClassId=(int[])ItemClassId.Clone();
+		data.ItemShopStatus=(int[])ItemShopStatus.Clone();
+		data.AccesId=AccesId;
+		data.EarId=EarId;
+		data.EyeId=EyeId;
+		data.HeadId=HeadId;
+		data.CharacterId=CharacterId;
+		data.GunId=GunId;
+		data.BazookaId=BazookaId;
+		data.CupId=CupId;
+		data.Epoch=Epoch;
+		return data;
+	}
+}
