@@ -4,7 +4,10 @@ namespace UnityEngine {
 	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour {
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
+		// Stand-in only: the last clip played, in place of the sound.
+		public AudioClip lastPlayed;
+
+		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { lastPlayed = clip; }
 	}
 
 	public class SpriteRenderer : Behaviour {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -7,22 +8,31 @@ using Xunit;
 // The engine stand-in is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts the game as the host does, each time on an empty save folder.
+// Starts the game as the host does, each time on an empty save folder, and keeps the names of the
+// scenes loaded since.
 static class Play
 {
-	public static void Start(string scene = "Splash")
+	public static List<string> Loaded = new List<string>();
+
+	public static void Start(string scene = "Splash", Game saved = null)
 	{
 		Console.SetError(TextWriter.Null);
 		Console.SetOut(TextWriter.Null);
 		string folder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(folder);
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
+		if (saved != null) {
+			SaveLoad.Save(saved);
+		}
 		UserAccountManager.AssignValue(new Game());
+		Loaded.Clear();
 		Host.Start(scene);
+		SceneManager.sceneLoaded += (loaded, mode) => Loaded.Add(loaded.name);
+		Engine.Step();
 	}
 
-	// A new character made in CharacterNew, landing in MainMenu.
-	public static void NewCharacter(int gender = 1)
+	// The save that CharacterNew's Ok makes for a new character of that gender.
+	public static Game NewCharacter(int gender = 1)
 	{
 		Start("CharacterNew");
 		if (gender == 2) {
@@ -31,16 +41,18 @@ static class Play
 		Host.Click("Ok");
 		Engine.Step();
 		Engine.Step();
+		return UserAccountManager.GetDataFresh();
 	}
 
-	// A new character, then the scene via Loader as the menu's entries and boards do.
+	// A scene entered via Loader, as the menu and the boards do, with a new character's save
+	// changed as the test needs.
 	public static void Enter(string scene, Action<Game> change = null)
 	{
-		NewCharacter();
-		Game save = UserAccountManager.GetDataFresh();
+		Game save = NewCharacter();
 		if (change != null) {
 			change(save);
 		}
+		SaveLoad.Save(save);
 		UserAccountManager.AssignValue(save);
 		UserAccountManager.AssignScene(scene);
 		SceneManager.LoadScene("Loader");
@@ -52,8 +64,18 @@ static class Play
 		return SceneManager.GetActiveScene().name;
 	}
 
+	public static GameObject Find(string name)
+	{
+		return GameObject.Find(name);
+	}
+
 	public static T Find<T>(string name) where T : Component
 	{
 		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	public static bool Shown(string name)
+	{
+		return GameObject.Find(name) != null;
 	}
 }
