@@ -11,6 +11,7 @@ using static Host;
 public static partial class Scenes
 {
 	static GameObject explosion, smoke, muzzle, dust, emptyDust, damage, bullet;
+	static GameObject[] medals = new GameObject[5];
 
 	static void Mission(GameObject root, string name)
 	{
@@ -26,6 +27,12 @@ public static partial class Scenes
 		emptyDust.AddComponent<DestroyGameObject>().xtimed = 0.3f;
 		damage = Effect<HpDamage>("Damage");
 		damage.GetComponent<HpDamage>().DamageText = Txt(damage, "DamageText");
+		// The level badges, one for each ten levels.
+		for (int i = 0; i < medals.Length; i++) {
+			medals[i] = Prefab("Medal" + i);
+			Txt(medals[i], "Shadow");
+			Txt(medals[i], "Number");
+		}
 		bullet = Prefab("Bullet");
 		bullet.tag = "Bullet";
 		bullet.AddComponent<Animator>();
@@ -113,6 +120,7 @@ public static partial class Scenes
 		hero.Wave1 = Obj("Wave1", root);
 		control.RegularSolider = hero.Condition1 = Soldier(hero.Wave1, "Soldier", 2, 12);
 		hero.Condition2 = Soldier(hero.Wave1, "Sniper", 2, 16);
+		hero.Condition2.GetComponent<HpLife>().ClevelX = 12;
 		control.RegularTank = Tank(hero.Wave1, 22);
 		Truck(hero.Wave1, 28);
 		Plane(hero.Wave1, 34, 5);
@@ -159,6 +167,7 @@ public static partial class Scenes
 		life.NameTag = name;
 		life.Colorxx = side;
 		life.PrefabHeal = damage;
+		life.Medalion = medals;
 		HitBomb bomb = unit.AddComponent<HitBomb>();
 		bomb.Sides = side;
 		bomb.PlayerHp = hp;
