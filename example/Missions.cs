@@ -10,7 +10,7 @@ using static Host;
 
 public static partial class Scenes
 {
-	static GameObject explosion, smoke, muzzle, dust, emptyDust, damage, bullet;
+	static GameObject explosion, smoke, muzzle, dust, emptyDust, damage, bullet, rocket;
 	static GameObject[] medals = new GameObject[5];
 
 	static void Mission(GameObject root, string name)
@@ -33,19 +33,8 @@ public static partial class Scenes
 			Txt(medals[i], "Shadow");
 			Txt(medals[i], "Number");
 		}
-		bullet = Prefab("Bullet");
-		bullet.tag = "Bullet";
-		bullet.AddComponent<Animator>();
-		bullet.AddComponent<CircleCollider2D>().isTrigger = true;
-		bullet.GetComponent<CircleCollider2D>().radius = 0.1f;
-		bullet.AddComponent<Destructible2D.D2dColliderlessImpact>();
-		bullet.AddComponent<BulletManager>().delay = 3;
-		BulletController shot = bullet.AddComponent<BulletController>();
-		shot.Explosion = explosion;
-		shot.Smoke = smoke;
-		shot.CircleSmoke = smoke;
-		shot.Empty = emptyDust;
-		Fill(shot);
+		bullet = Shot("Bullet", false);
+		rocket = Shot("Rocket", true);
 
 		Obj("Main Camera", root, "MainCamera").AddComponent<Camera>();
 		Obj("Ground", root, "GROUND", 100, -0.5f).AddComponent<BoxCollider2D>().size = new Vector2(400, 1);
@@ -71,7 +60,7 @@ public static partial class Scenes
 		control.Bullet = new GameObject[9];
 		for (int i = 0; i < 9; i++) {
 			control.FirePositionX[i] = firePosition;
-			control.Bullet[i] = bullet;
+			control.Bullet[i] = i >= 5 && i <= 7 ? rocket : bullet;
 		}
 		control.Muzzle = muzzle;
 		control.DustLeft = control.DustRight = dust;
@@ -136,6 +125,26 @@ public static partial class Scenes
 		foreach (Component component in new Component[] { control, player.GetComponent<HpLife>(), hero, exit }) {
 			Fill(component);
 		}
+	}
+
+	// A bullet prefab; a rocket (the bazookas') leaves a trail of smoke.
+	static GameObject Shot(string name, bool trail)
+	{
+		GameObject shot = Prefab(name);
+		shot.tag = "Bullet";
+		shot.AddComponent<Animator>();
+		shot.AddComponent<CircleCollider2D>().isTrigger = true;
+		shot.GetComponent<CircleCollider2D>().radius = 0.1f;
+		shot.AddComponent<Destructible2D.D2dColliderlessImpact>();
+		shot.AddComponent<BulletManager>().delay = 3;
+		BulletController control = shot.AddComponent<BulletController>();
+		control.SmokeF = trail;
+		control.Explosion = explosion;
+		control.Smoke = smoke;
+		control.CircleSmoke = smoke;
+		control.Empty = emptyDust;
+		Fill(control);
+		return shot;
 	}
 
 	static GameObject Effect<T>(string name) where T : Component

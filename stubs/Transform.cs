@@ -50,9 +50,15 @@ namespace UnityEngine {
 			set { localPosition = p is null ? value : p.InverseTransformPoint(value); }
 		}
 
+		// Under a parent mirrored by a negative scale a 2D turn reads mirrored too: a local z of 30
+		// is a world z of 330.
 		public Quaternion rotation {
-			get { return p is null ? localRotation : p.rotation * localRotation; }
-			set { localRotation = p is null ? value : Quaternion.Inverse(p.rotation) * value; }
+			get { return p is null ? localRotation : p.rotation * p.Mirror(localRotation); }
+			set { localRotation = p is null ? value : p.Mirror(Quaternion.Inverse(p.rotation) * value); }
+		}
+
+		Quaternion Mirror(Quaternion turn) {
+			return lossyScale.x * lossyScale.y < 0 ? Quaternion.Inverse(turn) : turn;
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }

@@ -51,7 +51,7 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void TheSoldierWalksWhereTheJoystickPointsAndFacesThatWay()
+	public void TheSoldierWalksAndAimsWhereTheJoystickPoints()
 	{
 		Play.Enter("Stage_2");
 		CrossPlatformInputManager.SetAxis("Horizontal", 1);
@@ -62,6 +62,10 @@ public class MissionTests
 		Engine.Run(0.5f);
 		Assert.InRange(Player().transform.position.x, 0.9f, 1.1f);
 		Assert.True(Player().transform.localScale.x < 0);
+		CrossPlatformInputManager.SetAxis("Horizontal", 0);
+		CrossPlatformInputManager.SetAxis("Vertical", 1);
+		Engine.Run(0.5f);
+		Assert.InRange(Play.Find<PlayerController>("Player").TurretAngle.transform.localEulerAngles.z, 50f, 60f);
 	}
 
 	[Fact]
@@ -95,6 +99,7 @@ public class MissionTests
 		Assert.Equal(data.BazookaId, data.BulletId);
 		Host.Hold("Fire", 0.1f);
 		Assert.Equal(UserAccountManager.AtkB[data.BazookaId], Bullets(1).Single().PlayerAtk);
+		Assert.NotNull(Play.Find("Smoke"));
 		Engine.Run(2f);
 		Host.Click("Switch");
 		Assert.Equal(data.GunId, data.BulletId);
