@@ -48,6 +48,8 @@ public static partial class Scenes
 		Fill(face);
 
 		GameObject player = Unit(root, "Player", "Player", 1, 0, 0);
+		// PlayerController scales the player to 0.4, so his body is drawn larger to stand as tall.
+		player.GetComponent<CircleCollider2D>().radius = 1.25f;
 		player.GetComponent<HpLife>().playerReal = true;
 		player.GetComponent<HpLife>().MyFace = face.gameObject;
 		Fill(player.AddComponent<PlayerData>());
@@ -122,7 +124,7 @@ public static partial class Scenes
 		hero.friendArmy = Hidden(Obj("FriendArmy", root));
 		Soldier(hero.friendArmy, "Ally", 1, -6);
 
-		foreach (Component component in new Component[] { control, player.GetComponent<HpLife>(), hero, exit }) {
+		foreach (Component component in new Component[] { control, hero, exit }) {
 			Fill(component);
 		}
 	}
@@ -177,6 +179,7 @@ public static partial class Scenes
 		life.Colorxx = side;
 		life.PrefabHeal = damage;
 		life.Medalion = medals;
+		Fill(life);
 		HitBomb bomb = unit.AddComponent<HitBomb>();
 		bomb.Sides = side;
 		bomb.PlayerHp = hp;
@@ -195,16 +198,21 @@ public static partial class Scenes
 		ai.DustLeft = ai.DustRight = dust;
 		ai.EmptyDust = emptyDust;
 		Fill(ai);
-		Fill(unit.GetComponent<HpLife>());
 		return unit;
+	}
+
+	// An enemy machine: armour takes a bullet's damage, not its attack.
+	static T Machine<T>(string name, GameObject parent, float x, float y, int hp) where T : Component
+	{
+		GameObject unit = Unit(parent, name, "Enemy", 2, x, y, hp);
+		unit.GetComponent<HitBomb>().Flesh = false;
+		return unit.AddComponent<T>();
 	}
 
 	static GameObject Tank(GameObject parent, float x)
 	{
-		GameObject unit = Unit(parent, "Tank", "Enemy", 2, x, 0, 200);
-		unit.GetComponent<HpLife>().tank = true;
-		unit.GetComponent<HitBomb>().Flesh = false;
-		AiTankEnemy ai = unit.AddComponent<AiTankEnemy>();
+		AiTankEnemy ai = Machine<AiTankEnemy>("Tank", parent, x, 0, 200);
+		ai.GetComponent<HpLife>().tank = true;
 		ai.SideBullet = 2;
 		ai.Bullet = new GameObject[] { bullet, bullet, bullet };
 		ai.Muzzle = muzzle;
@@ -212,38 +220,28 @@ public static partial class Scenes
 		ai.EmptyDust = emptyDust;
 		ai.PlayerAtk = 20;
 		ai.PlayerDmg = 25;
-		Fill(ai);
-		Fill(unit.GetComponent<HpLife>());
-		return unit;
+		return Fill(ai).gameObject;
 	}
 
-	static GameObject Truck(GameObject parent, float x)
+	static void Truck(GameObject parent, float x)
 	{
-		GameObject unit = Unit(parent, "Truck", "Enemy", 2, x, 0, 150);
-		unit.GetComponent<HpLife>().Truck = true;
-		unit.GetComponent<HitBomb>().Flesh = false;
-		AiTruck ai = unit.AddComponent<AiTruck>();
+		AiTruck ai = Machine<AiTruck>("Truck", parent, x, 0, 150);
+		ai.GetComponent<HpLife>().Truck = true;
 		ai.SideBullet = 2;
 		ai.DustLeft = ai.DustRight = dust;
 		ai.EmptyDust = emptyDust;
 		Fill(ai);
-		Fill(unit.GetComponent<HpLife>());
-		return unit;
 	}
 
-	static GameObject Plane(GameObject parent, float x, float y)
+	static void Plane(GameObject parent, float x, float y)
 	{
-		GameObject unit = Unit(parent, "Plane", "Enemy", 2, x, y, 100);
-		unit.GetComponent<HpLife>().Xplane = true;
-		unit.GetComponent<HitBomb>().Flesh = false;
-		PlaneAi ai = unit.AddComponent<PlaneAi>();
+		PlaneAi ai = Machine<PlaneAi>("Plane", parent, x, y, 100);
+		ai.GetComponent<HpLife>().Xplane = true;
 		ai.SideBullet = 2;
 		ai.Bullet = new GameObject[] { bullet, bullet, bullet };
 		ai.Muzzle = muzzle;
 		ai.PlayerAtk = 15;
 		ai.PlayerDmg = 20;
 		Fill(ai);
-		Fill(unit.GetComponent<HpLife>());
-		return unit;
 	}
 }

@@ -140,7 +140,7 @@ public class CombatTests
 		Play.Find("Player").transform.position = soldier.transform.position - new Vector3(4, 0, 0);
 		Engine.Run(1f);
 		Assert.Equal(0f, soldier.GetComponent<Rigidbody2D>().velocity.x);
-		Assert.NotEmpty(Bullets(2));
+		Assert.Equal(100 - soldier.GetComponent<AiEnemy>().PlayerAtk, Play.Find<HpLife>("Player").CurrentHp);
 	}
 
 	[Fact]
