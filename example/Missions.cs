@@ -56,6 +56,8 @@ public static partial class Scenes
 		Fill(player.AddComponent<BasicSounds>());
 		PlayerController control = player.AddComponent<PlayerController>();
 		control.istutorial = mode == 1 && id == 1;
+		control.CanRoll = true;
+		player.GetComponent<Animator>().AddClip("Walk", 0.5f, new AnimationEvent { functionName = "EffectWalk", time = 0.25f });
 		control.TurretAngle = Obj("Turret", player);
 		GameObject firePosition = Obj("FirePosition", control.TurretAngle, null, 0.8f, 0.2f);
 		control.FirePositionX = new GameObject[9];
@@ -206,6 +208,13 @@ public static partial class Scenes
 	{
 		GameObject unit = Unit(parent, name, "Enemy", 2, x, y, hp);
 		unit.GetComponent<HitBomb>().Flesh = false;
+		// Its death sets off the explosions before the wreck goes.
+		for (int i = 1; i <= 2; i++) {
+			unit.GetComponent<Animator>().AddClip("Die" + i, 1f,
+				new AnimationEvent { functionName = "ExplodeTank", time = 0.2f, intParameter = 0 },
+				new AnimationEvent { functionName = "ExplodeTank", time = 0.5f, intParameter = 14 },
+				new AnimationEvent { functionName = "DestroyObjectPlayer", time = 1f });
+		}
 		return unit.AddComponent<T>();
 	}
 

@@ -4,7 +4,6 @@
  * copy counts only once it is saved and assigned again. Before any save is assigned Reset is 0,
  * which sends the menu and the missions back to Splash.
  */
-using UnityEngine;
 
 public static class UserAccountManager
 {

@@ -14,6 +14,9 @@ namespace UnityEngine {
 
 	public struct AnimatorStateInfo {
 		public float length;
+		internal string name;
+
+		public bool IsName(string stateName) { return name == stateName; }
 	}
 
 	public class Animator : Behaviour {
@@ -48,7 +51,7 @@ namespace UnityEngine {
 		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) {
-			return new AnimatorStateInfo { length = Length };
+			return new AnimatorStateInfo { length = Length, name = Current };
 		}
 
 		// Each frame: the clip plays on (once) and fires the events whose time is reached.

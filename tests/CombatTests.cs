@@ -89,6 +89,12 @@ public class CombatTests
 			: name == "Tank" ? unit.GetComponent<AiTankEnemy>().Alive
 			: name == "Truck" ? unit.GetComponent<AiTruck>().Alive
 			: unit.GetComponent<PlaneAi>().Alive);
+		if (!flesh) {
+			Engine.Run(0.3f);
+			MonoBehaviour machine = unit.GetComponent<AiTankEnemy>() ?? unit.GetComponent<AiTruck>() ?? (MonoBehaviour)unit.GetComponent<PlaneAi>();
+			GameObject[] explode = (GameObject[])machine.GetType().GetField("Explode").GetValue(machine);
+			Assert.True(explode[0].GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Explode"));
+		}
 		Engine.Run(1.1f);
 		Assert.True(unit == null);
 	}
@@ -144,7 +150,7 @@ public class CombatTests
 	}
 
 	[Fact]
-	public void ARetreatingSoldierWalksLeftPastItsMarkThenStops()
+	public void ARetreatingSoldierWalksLeftPastItsMarkThenStopsTillActivated()
 	{
 		GameObject soldier = Duel("Soldier", 30);
 		AiEnemy ai = soldier.GetComponent<AiEnemy>();
@@ -156,6 +162,9 @@ public class CombatTests
 		Assert.False(ai.RetreatToLeft);
 		Assert.True(soldier.transform.position.x < 9);
 		Assert.Equal(0f, soldier.GetComponent<Rigidbody2D>().velocity.x);
+		ai.ActivatedAttack = true;
+		Engine.Run(1f);
+		Assert.Equal(-1.5f, soldier.GetComponent<Rigidbody2D>().velocity.x);
 	}
 
 	[Fact]
