@@ -4,6 +4,7 @@
  * copy counts only once it is saved and assigned again. Before any save is assigned Reset is 0,
  * which sends the menu and the missions back to Splash.
  */
+using System.Reflection;
 
 public static class UserAccountManager
 {
@@ -49,50 +50,29 @@ public static class UserAccountManager
 	}
 
 	public static void AssignValue(Game data){
-		Ads=data.Ads;
-		CharName=data.CharName;
-		Reset=data.Reset;
-		Gender=data.Gender;
-		Medal=data.Medal;
-		Coin=data.Coin;
-		Gem=data.Gem;
-		MissionDone=data.MissionDone;
-		LoneMissionDone=data.LoneMissionDone;
-		ItemClassId=(int[])data.ItemClassId.Clone();
-		ItemShopStatus=(int[])data.ItemShopStatus.Clone();
-		AccesId=data.AccesId;
-		EarId=data.EarId;
-		EyeId=data.EyeId;
-		HeadId=data.HeadId;
-		CharacterId=data.CharacterId;
-		GunId=data.GunId;
-		BazookaId=data.BazookaId;
-		CupId=data.CupId;
-		Epoch=data.Epoch;
+		Copy(data, false);
 	}
 
 	public static Game GetDataFresh(){
 		Game data=new Game();
-		data.Ads=Ads;
-		data.CharName=CharName;
-		data.Reset=Reset;
-		data.Gender=Gender;
-		data.Medal=Medal;
-		data.Coin=Coin;
-		data.Gem=Gem;
-		data.MissionDone=MissionDone;
-		data.LoneMissionDone=LoneMissionDone;
-		data.ItemClassId=(int[])ItemClassId.Clone();
-		data.ItemShopStatus=(int[])ItemShopStatus.Clone();
-		data.AccesId=AccesId;
-		data.EarId=EarId;
-		data.EyeId=EyeId;
-		data.HeadId=HeadId;
-		data.CharacterId=CharacterId;
-		data.GunId=GunId;
-		data.BazookaId=BazookaId;
-		data.CupId=CupId;
-		data.Epoch=Epoch;
+		Copy(data, true);
 		return data;
+	}
+
+	// Copies every field of Game between a save and the field here of the same name, arrays
+	// included, so that neither side changes the other afterwards.
+	static void Copy(Game data, bool intoSave){
+		foreach (FieldInfo field in typeof(Game).GetFields()) {
+			FieldInfo here=typeof(UserAccountManager).GetField(field.Name);
+			object value=intoSave ? here.GetValue(null) : field.GetValue(data);
+			if (value is int[]) {
+				value=((int[])value).Clone();
+			}
+			if (intoSave) {
+				field.SetValue(data, value);
+			} else {
+				here.SetValue(null, value);
+			}
+		}
 	}
 }
