@@ -137,8 +137,9 @@ public static partial class Scenes
 		GameObject shot = Prefab(name);
 		shot.tag = "Bullet";
 		shot.AddComponent<Animator>();
-		shot.AddComponent<CircleCollider2D>().isTrigger = true;
-		shot.GetComponent<CircleCollider2D>().radius = 0.1f;
+		CircleCollider2D body = shot.AddComponent<CircleCollider2D>();
+		body.isTrigger = true;
+		body.radius = 0.1f;
 		shot.AddComponent<Destructible2D.D2dColliderlessImpact>();
 		shot.AddComponent<BulletManager>().delay = 3;
 		BulletController control = shot.AddComponent<BulletController>();

@@ -13,8 +13,9 @@ public static partial class Scenes
 	{
 		GameObject root = Hidden(Obj(name, null));
 		if (name == "Splash") {
-			Obj("Splash", root).AddComponent<BlackI>().BlackImpact = Obj("BlackImpact", root);
-			root.transform.Find("BlackImpact").gameObject.AddComponent<SpriteRenderer>();
+			GameObject black = Obj("BlackImpact", root);
+			black.AddComponent<SpriteRenderer>();
+			Obj("Splash", root).AddComponent<BlackI>().BlackImpact = black;
 		} else if (name == "Loader") {
 			Obj("Loader", root).AddComponent<Loader>();
 		} else if (name == "CharacterNew") {
