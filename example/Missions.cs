@@ -180,7 +180,7 @@ public static partial class Scenes
 		HpLife life = unit.AddComponent<HpLife>();
 		life.NameTag = name;
 		life.Colorxx = side;
-		life.PrefabHeal = damage;
+		life.PrefabHeal = life.PrefabDamage = life.PrefabDamage2 = damage;
 		life.Medalion = medals;
 		Fill(life);
 		HitBomb bomb = unit.AddComponent<HitBomb>();

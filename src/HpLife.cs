@@ -125,6 +125,10 @@ public class HpLife : MonoBehaviour
             {
                 Famage = PrefabDamage2;
             }
+            GameObject toInstantiate = Instantiate(Famage, new Vector3(0, 0, 0), transform.rotation) as GameObject;
+            toInstantiate.transform.SetParent(BaseDamage.transform, false);
+            HpDamage xFamage = toInstantiate.GetComponent<HpDamage>();
+            xFamage.DamageKit(Damage);
 
             int xS = Random.Range(0, 4);
             int xD = Random.Range(1, 3);

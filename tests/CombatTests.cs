@@ -115,6 +115,18 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void AHitShowsItsDamageUnderTheUnitTillItsClipEnds()
+	{
+		Play.Enter("Stage_2");
+		HpLife life = Play.Find<HpLife>("Soldier");
+		Bullet(1, life.transform.position, 7, 3);
+		Engine.Step();
+		Assert.Equal("-7", life.BaseDamage.transform.GetChild(0).GetComponent<HpDamage>().DamageText.text);
+		Engine.Run(1.1f);
+		Assert.Equal(0, life.BaseDamage.transform.childCount);
+	}
+
+	[Fact]
 	public void TheFacesBarFollowsDamageDownToEmpty()
 	{
 		Play.Enter("Stage_2");
