@@ -37,7 +37,8 @@ public static partial class Scenes
 		rocket = Shot("Rocket", true);
 
 		Obj("Main Camera", root, "MainCamera").AddComponent<Camera>();
-		Obj("Ground", root, "GROUND", 100, -0.5f).AddComponent<BoxCollider2D>().size = new Vector2(400, 1);
+		// Its top is at -0.5, where the units' bodies (radius 0.5 at y 0) stand.
+		Obj("Ground", root, "GROUND", 100, -1f).AddComponent<BoxCollider2D>().size = new Vector2(400, 1);
 		Obj("LimitMap", root).AddComponent<LimitMap>().MaxRightz = 200;
 		Obj("Background", root).AddComponent<BackgroundMoveScript>().scrollOffset = 20;
 
@@ -247,6 +248,8 @@ public static partial class Scenes
 	{
 		PlaneAi ai = Machine<PlaneAi>("Plane", parent, x, y, 100);
 		ai.GetComponent<HpLife>().Xplane = true;
+		// It flies as PlaneAi steers it, and falls once it dies and turns Dynamic.
+		ai.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
 		ai.SideBullet = 2;
 		ai.Bullet = new GameObject[] { bullet, bullet, bullet };
 		ai.Muzzle = muzzle;

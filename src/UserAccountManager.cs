@@ -40,7 +40,7 @@ public static class UserAccountManager
 
 	// Per weapon id: rifles 1, 2, 3, 4 and 8, bazookas 5, 6 and 7. AutoBullet is the time between
 	// shots in seconds.
-	public static float[] VelocityBullet={0.6f,0.6f,0.65f,0.7f,0.75f,0.3f,0.35f,0.4f,0.8f};
+	public static float[] VelocityBullet={1.2f,1.2f,1.3f,1.4f,1.5f,0.6f,0.7f,0.8f,1.6f};
 	public static int[] AtkB={10,10,12,15,18,40,50,60,22};
 	public static int[] DmgB={5,5,6,8,10,30,40,50,12};
 	public static float[] AutoBullet={0.3f,0.3f,0.25f,0.2f,0.15f,1.5f,1.3f,1.2f,0.1f};

@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine: plain 2D physics. A Rigidbody2D's velocity moves its object each
-// frame; colliders that begin to overlap get OnTriggerEnter2D or OnCollisionEnter2D; rays find the
-// colliders they cross. No gravity and no collision response.
+// frame, and gravity pulls a Dynamic body (a Kinematic one moves only as its script sets); colliders
+// that begin to overlap get OnTriggerEnter2D or OnCollisionEnter2D; rays find the colliders they
+// cross. The one collision response: a Dynamic body's solid collider is set back on top of the
+// solid ground (a collider with no Rigidbody2D) that it overlaps, and stops falling.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +14,7 @@ namespace UnityEngine {
 	public class Rigidbody2D : Component {
 		public Vector2 velocity;
 		public float mass = 1f;
+		public float gravityScale = 1f;
 		public RigidbodyType2D bodyType;
 
 		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) {
@@ -61,9 +64,21 @@ namespace UnityEngine {
 	public static class Physics2D {
 		internal static HashSet<(int, int)> touching = new HashSet<(int, int)>();
 
+		// How far a body that stands on the ground sinks into it, so that it keeps touching it.
+		const float Skin = 0.01f;
+
 		internal static void Simulate() {
-			foreach (Rigidbody2D rb in Engine.Live<Rigidbody2D>())
-				if (rb.bodyType != RigidbodyType2D.Static) rb.transform.position += (Vector3)(rb.velocity * Time.fixedDeltaTime);
+			var ground = Engine.Live<Collider2D>().FindAll(c => c.enabled && !c.isTrigger && c.GetComponent<Rigidbody2D>() is null);
+			foreach (Rigidbody2D rb in Engine.Live<Rigidbody2D>()) {
+				if (rb.bodyType == RigidbodyType2D.Static) continue;
+				// It moves first and then gains gravity, so that a speed capped in FixedUpdate (the
+				// parachute's) is the speed it moves at.
+				rb.transform.position += (Vector3)(rb.velocity * Time.fixedDeltaTime);
+				if (rb.bodyType == RigidbodyType2D.Dynamic) {
+					rb.velocity += (Vector2)Physics.gravity * rb.gravityScale * Time.fixedDeltaTime;
+					Land(rb, ground);
+				}
+			}
 			// Bounds once per frame, sorted by left edge, so that only neighbours on x are compared.
 			var cols = Engine.Live<Collider2D>().FindAll(c => c.enabled).Select(c => new Shape(c)).OrderBy(b => b.c.x - b.h.x).ToArray();
 			var now = new HashSet<(int, int)>();
@@ -86,6 +101,19 @@ namespace UnityEngine {
 					Engine.Send(a.go, "OnCollisionEnter2D", new Collision2D(b));
 					Engine.Send(b.go, "OnCollisionEnter2D", new Collision2D(a));
 				}
+			}
+		}
+
+		// A solid body that overlaps the ground is set back on top of it, and its fall stops.
+		static void Land(Rigidbody2D rb, List<Collider2D> ground) {
+			Collider2D own = rb.GetComponent<Collider2D>();
+			if (own is null || !own.enabled || own.isTrigger) return;
+			foreach (Collider2D g in ground) {
+				Shape body = new Shape(own), under = new Shape(g);
+				if (!Overlap(body, under)) continue;
+				float sink = under.c.y + under.h.y - (body.c.y - body.h.y) - Skin;
+				if (sink > 0f) rb.transform.position += new Vector3(0f, sink, 0f);
+				if (rb.velocity.y < 0f) rb.velocity = new Vector2(rb.velocity.x, 0f);
 			}
 		}
 

@@ -206,5 +206,9 @@ public class CombatTests
 		Duel(unit, gap);
 		Engine.Run(4f);
 		Assert.NotEmpty(Bullets(2));
+		if (unit == "Tank") {
+			// Its shells are aimed for gravity: they arc and come down on him.
+			Assert.True(Play.Find<HpLife>("Player").CurrentHp < 100);
+		}
 	}
 }

@@ -82,6 +82,7 @@ public class EffectTests
 	{
 		GameObject thing = Thing();
 		Rigidbody2D body = thing.AddComponent<Rigidbody2D>();
+		body.bodyType = RigidbodyType2D.Kinematic;
 		thing.AddComponent<LimitRotation>();
 		body.velocity = new Vector2(3, 4);
 		Engine.Step();
@@ -94,6 +95,7 @@ public class EffectTests
 	{
 		GameObject thing = Thing();
 		Rigidbody2D body = thing.AddComponent<Rigidbody2D>();
+		body.bodyType = RigidbodyType2D.Kinematic;
 		thing.AddComponent<JoyCon>();
 		CrossPlatformInputManager.SetAxis("Horizontal", 0.5f);
 		Engine.Run(0.2f);

@@ -122,6 +122,33 @@ public class MissionTests
 		Assert.Null(Play.Find("Soldier"));
 		Assert.Equal("Single Tap Jump Button", tutorial.text);
 		Assert.True(Play.Shown("Jump"));
+		Host.Click("Jump");
+		Engine.Run(1f);
+		Assert.InRange(Player().transform.position.y, -0.1f, 0.1f);
+		Assert.Equal("Double Tap Jump Button", tutorial.text);
+		Host.Click("Jump");
+		Engine.Run(0.1f);
+		Host.Click("Jump");
+		Assert.Equal("Move Right...", tutorial.text);
+	}
+
+	[Fact]
+	public void AParachuteDropComesDownSlowlyAndFoldsOnLanding()
+	{
+		Play.Enter("Stage_2");
+		ClearField();
+		// A player that comes alive with Parachute set, as a scene file would set it, high up.
+		PlayerController scene = Play.Find<PlayerController>("Player");
+		scene.Parachute = true;
+		PlayerController player = Object.Instantiate(scene, new Vector3(0, 5, 0), Quaternion.identity);
+		scene.gameObject.SetActive(false);
+		Engine.Run(2f);
+		Assert.InRange(player.transform.position.y, 2.99f, 3.2f);
+		while (player.Parachute && Time.time < 10f) {
+			Engine.Step();
+		}
+		Assert.InRange(player.transform.position.y, -0.1f, 0.1f);
+		Assert.True(player.Para.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Fold"));
 	}
 
 	static void KillEnemies()
