@@ -68,7 +68,8 @@ namespace UnityEngine {
 		const float Skin = 0.01f;
 
 		internal static void Simulate() {
-			var ground = Engine.Live<Collider2D>().FindAll(c => c.enabled && !c.isTrigger && c.GetComponent<Rigidbody2D>() is null);
+			var enabled = Engine.Live<Collider2D>().FindAll(c => c.enabled);
+			var ground = enabled.FindAll(c => !c.isTrigger && c.GetComponent<Rigidbody2D>() is null);
 			foreach (Rigidbody2D rb in Engine.Live<Rigidbody2D>()) {
 				if (rb.bodyType == RigidbodyType2D.Static) continue;
 				// It moves first and then gains gravity, so that a speed capped in FixedUpdate (the
@@ -80,7 +81,7 @@ namespace UnityEngine {
 				}
 			}
 			// Bounds once per frame, sorted by left edge, so that only neighbours on x are compared.
-			var cols = Engine.Live<Collider2D>().FindAll(c => c.enabled).Select(c => new Shape(c)).OrderBy(b => b.c.x - b.h.x).ToArray();
+			var cols = enabled.Select(c => new Shape(c)).OrderBy(b => b.c.x - b.h.x).ToArray();
 			var now = new HashSet<(int, int)>();
 			var begun = new List<(Collider2D, Collider2D)>();
 			for (int i = 0; i < cols.Length; i++)
