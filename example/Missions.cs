@@ -48,7 +48,8 @@ public static partial class Scenes
 		face.HeadCupBack = new GameObject[21];
 		Fill(face);
 
-		GameObject player = Unit(root, "Player", "Player", 1, 0, 0);
+		// The lone missions start him by parachute, a few units up.
+		GameObject player = Unit(root, "Player", "Player", 1, 0, mode == 2 ? 6 : 0);
 		// PlayerController scales the player to 0.4, so his body is drawn larger to stand as tall.
 		player.GetComponent<CircleCollider2D>().radius = 1.25f;
 		player.GetComponent<HpLife>().playerReal = true;
@@ -58,6 +59,7 @@ public static partial class Scenes
 		PlayerController control = player.AddComponent<PlayerController>();
 		control.istutorial = mode == 1 && id == 1;
 		control.CanRoll = true;
+		control.Parachute = mode == 2;
 		player.GetComponent<Animator>().AddClip("Walk", 0.5f, new AnimationEvent { functionName = "EffectWalk", time = 0.25f });
 		control.TurretAngle = Obj("Turret", player);
 		GameObject firePosition = Obj("FirePosition", control.TurretAngle, null, 0.8f, 0.2f);
@@ -231,6 +233,8 @@ public static partial class Scenes
 		ai.EmptyDust = emptyDust;
 		ai.PlayerAtk = 20;
 		ai.PlayerDmg = 25;
+		ai.PlayerAtk2 = 10;
+		ai.PlayerDmg2 = 5;
 		return Fill(ai).gameObject;
 	}
 
@@ -253,8 +257,12 @@ public static partial class Scenes
 		ai.SideBullet = 2;
 		ai.Bullet = new GameObject[] { bullet, bullet, bullet };
 		ai.Muzzle = muzzle;
+		// Bombs on what comes under it, the gun at what comes near.
+		ai.AccurateBomb = true;
 		ai.PlayerAtk = 15;
 		ai.PlayerDmg = 20;
+		ai.PlayerAtk2 = 10;
+		ai.PlayerDmg2 = 5;
 		Fill(ai);
 	}
 }

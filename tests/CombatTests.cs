@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -198,17 +199,27 @@ public class CombatTests
 		Assert.Equal(330f, truck.transform.eulerAngles.z, 0);
 	}
 
+	// Each weapon's bullets carry its own attack: the tank's shells and the plane's bombs
+	// PlayerAtk, their machine guns PlayerAtk2.
 	[Theory]
-	[InlineData("Tank", 6)]
-	[InlineData("Plane", 3)]
+	[InlineData("Tank", 4)]
+	[InlineData("Plane", 0)]
 	public void TanksAndPlanesFindTheirFoeAndFire(string unit, float gap)
 	{
-		Duel(unit, gap);
-		Engine.Run(4f);
-		Assert.NotEmpty(Bullets(2));
-		if (unit == "Tank") {
-			// Its shells are aimed for gravity: they arc and come down on him.
-			Assert.True(Play.Find<HpLife>("Player").CurrentHp < 100);
+		GameObject foe = Duel(unit, gap);
+		HpLife player = Play.Find<HpLife>("Player");
+		List<int> hits = new List<int>();
+		for (float hp = player.CurrentHp, end = Time.time + 6f; Time.time < end; hp = player.CurrentHp) {
+			Engine.Step();
+			if (player.CurrentHp < hp) {
+				hits.Add((int)(hp - player.CurrentHp));
+			}
+		}
+		AiTankEnemy tank = foe.GetComponent<AiTankEnemy>();
+		PlaneAi plane = foe.GetComponent<PlaneAi>();
+		int[] attacks = tank != null ? new[] { tank.PlayerAtk, tank.PlayerAtk2 } : new[] { plane.PlayerAtk, plane.PlayerAtk2 };
+		foreach (int attack in attacks) {
+			Assert.Contains(attack, hits);
 		}
 	}
 }

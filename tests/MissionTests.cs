@@ -133,17 +133,14 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void AParachuteDropComesDownSlowlyAndFoldsOnLanding()
+	public void ALoneMissionStartsByParachuteThatComesDownSlowlyAndFoldsOnLanding()
 	{
-		Play.Enter("Stage_2");
-		ClearField();
-		// A player that comes alive with Parachute set, as a scene file would set it, high up.
-		PlayerController scene = Play.Find<PlayerController>("Player");
-		scene.Parachute = true;
-		PlayerController player = Object.Instantiate(scene, new Vector3(0, 5, 0), Quaternion.identity);
-		scene.gameObject.SetActive(false);
+		Play.Enter("Lone_1");
+		PlayerController player = Play.Find<PlayerController>("Player");
+		Assert.True(player.Parachute);
+		float top = player.transform.position.y;
 		Engine.Run(2f);
-		Assert.InRange(player.transform.position.y, 2.99f, 3.2f);
+		Assert.InRange(top - player.transform.position.y, 1.9f, 2.01f);
 		while (player.Parachute && Time.time < 10f) {
 			Engine.Step();
 		}
