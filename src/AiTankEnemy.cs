@@ -1205,8 +1205,11 @@ public class AiTankEnemy : MonoBehaviour
         }
         if (isTriden1)
         {
-            arrow2.transform.localScale = new Vector3(-arrow2.transform.localScale.x, arrow2.transform.localScale.y, arrow2.transform.localScale.z);
-            arrow3.transform.localScale = new Vector3(-arrow3.transform.localScale.x, arrow3.transform.localScale.y, arrow3.transform.localScale.z);
+            if (facingRight == false)
+            {
+                arrow2.transform.localScale = new Vector3(-arrow2.transform.localScale.x, arrow2.transform.localScale.y, arrow2.transform.localScale.z);
+                arrow3.transform.localScale = new Vector3(-arrow3.transform.localScale.x, arrow3.transform.localScale.y, arrow3.transform.localScale.z);
+            }
             arrow2.GetComponent<Rigidbody2D>().AddForce(Quaternion.Euler(new Vector3(TurretAngle.transform.rotation.eulerAngles.x, TurretAngle.transform.rotation.eulerAngles.y, ShotAngle)) * new Vector3(length + TridenGap1, 0, 0), ForceMode2D.Impulse);
             arrow3.GetComponent<Rigidbody2D>().AddForce(Quaternion.Euler(new Vector3(TurretAngle.transform.rotation.eulerAngles.x, TurretAngle.transform.rotation.eulerAngles.y, ShotAngle)) * new Vector3(length - TridenGap1, 0, 0), ForceMode2D.Impulse);
 
@@ -1223,18 +1226,18 @@ public class AiTankEnemy : MonoBehaviour
             BulletController bl = arrow2.GetComponent<BulletController>();
             bl.LiveBullet = true;
             bl.SideBullet = SideBullet;
-            bl.PlayerAtk = PlayerAtk;
-            bl.PlayerDmg = PlayerDmg;
-            bl.PlayerLuck = PlayerLuck;
-            bl.PlayerCrit = PlayerCrit;
+            bl.PlayerAtk = PlayerAtk2;
+            bl.PlayerDmg = PlayerDmg2;
+            bl.PlayerLuck = PlayerLuck2;
+            bl.PlayerCrit = PlayerCrit2;
 
             BulletController br = arrow3.GetComponent<BulletController>();
             br.LiveBullet = true;
             br.SideBullet = SideBullet;
-            br.PlayerAtk = PlayerAtk;
-            br.PlayerDmg = PlayerDmg;
-            br.PlayerLuck = PlayerLuck;
-            br.PlayerCrit = PlayerCrit;
+            br.PlayerAtk = PlayerAtk2;
+            br.PlayerDmg = PlayerDmg2;
+            br.PlayerLuck = PlayerLuck2;
+            br.PlayerCrit = PlayerCrit2;
         }
         arrow.GetComponent<Rigidbody2D>().AddForce(Quaternion.Euler(new Vector3(TurretAngle.transform.rotation.eulerAngles.x, TurretAngle.transform.rotation.eulerAngles.y, ShotAngle)) * new Vector3(length, 0, 0), ForceMode2D.Impulse);
         if (!DestructBuild)
@@ -1305,10 +1308,13 @@ public class AiTankEnemy : MonoBehaviour
         }
         if (isTriden2)
         {
-            arrow2.transform.localScale = new Vector3(-arrow2.transform.localScale.x, arrow2.transform.localScale.y, arrow2.transform.localScale.z);
-            arrow3.transform.localScale = new Vector3(-arrow3.transform.localScale.x, arrow3.transform.localScale.y, arrow3.transform.localScale.z);
-            arrow2.GetComponent<Rigidbody2D>().AddForce(Quaternion.Euler(new Vector3(TurretAngle.transform.rotation.eulerAngles.x, TurretAngle.transform.rotation.eulerAngles.y, ShotAngle)) * new Vector3(length + TridenGap1, 0, 0), ForceMode2D.Impulse);
-            arrow3.GetComponent<Rigidbody2D>().AddForce(Quaternion.Euler(new Vector3(TurretAngle.transform.rotation.eulerAngles.x, TurretAngle.transform.rotation.eulerAngles.y, ShotAngle)) * new Vector3(length - TridenGap1, 0, 0), ForceMode2D.Impulse);
+            if (facingRight == false)
+            {
+                arrow2.transform.localScale = new Vector3(-arrow2.transform.localScale.x, arrow2.transform.localScale.y, arrow2.transform.localScale.z);
+                arrow3.transform.localScale = new Vector3(-arrow3.transform.localScale.x, arrow3.transform.localScale.y, arrow3.transform.localScale.z);
+            }
+            arrow2.GetComponent<Rigidbody2D>().AddForce(Quaternion.Euler(new Vector3(TurretAngle.transform.rotation.eulerAngles.x, TurretAngle.transform.rotation.eulerAngles.y, ShotAngle)) * new Vector3(length + TridenGap2, 0, 0), ForceMode2D.Impulse);
+            arrow3.GetComponent<Rigidbody2D>().AddForce(Quaternion.Euler(new Vector3(TurretAngle.transform.rotation.eulerAngles.x, TurretAngle.transform.rotation.eulerAngles.y, ShotAngle)) * new Vector3(length - TridenGap2, 0, 0), ForceMode2D.Impulse);
 
             if (!DestructBuild)
             {
@@ -1323,18 +1329,18 @@ public class AiTankEnemy : MonoBehaviour
             BulletController bl = arrow2.GetComponent<BulletController>();
             bl.LiveBullet = true;
             bl.SideBullet = SideBullet;
-            bl.PlayerAtk = PlayerAtk;
-            bl.PlayerDmg = PlayerDmg;
-            bl.PlayerLuck = PlayerLuck;
-            bl.PlayerCrit = PlayerCrit;
+            bl.PlayerAtk = PlayerAtk2;
+            bl.PlayerDmg = PlayerDmg2;
+            bl.PlayerLuck = PlayerLuck2;
+            bl.PlayerCrit = PlayerCrit2;
 
             BulletController br = arrow3.GetComponent<BulletController>();
             br.LiveBullet = true;
             br.SideBullet = SideBullet;
-            br.PlayerAtk = PlayerAtk;
-            br.PlayerDmg = PlayerDmg;
-            br.PlayerLuck = PlayerLuck;
-            br.PlayerCrit = PlayerCrit;
+            br.PlayerAtk = PlayerAtk2;
+            br.PlayerDmg = PlayerDmg2;
+            br.PlayerLuck = PlayerLuck2;
+            br.PlayerCrit = PlayerCrit2;
         }
         arrow.GetComponent<Rigidbody2D>().AddForce(Quaternion.Euler(new Vector3(TurretAngle.transform.rotation.eulerAngles.x, TurretAngle.transform.rotation.eulerAngles.y, ShotAngle)) * new Vector3(length, 0, 0), ForceMode2D.Impulse);
         if (!DestructBuild)

@@ -23,7 +23,7 @@ public class BackgroundMoveScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 {
-		newPos = Mathf.Repeat(Time.time * -scrollSpeed, scrollOffset);
+		newPos = -Mathf.Repeat(Time.time * scrollSpeed, scrollOffset);
 		
 		transform.position = startPos + Vector2.right * newPos;
 

@@ -1,6 +1,6 @@
 /*
- * Destroys its object once the count of whole-second waits reaches delay; since the check follows
- * each wait, delay 3 takes four seconds.
+ * Destroys its object once the count of whole-second waits reaches delay's whole part; since the
+ * check follows each wait, delay 3 takes four seconds.
  */
 using UnityEngine;
 using System.Collections;
@@ -21,7 +21,7 @@ public class BulletManager : MonoBehaviour {
 
 			while (delay >= CurrentTime) {
 				yield return new WaitForSeconds (1);
-				if(delay==CurrentTime){
+				if((int)delay==CurrentTime){
 				Destroy (gameObject);
 				}
 				CurrentTime++;

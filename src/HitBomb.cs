@@ -50,7 +50,7 @@ public class HitBomb : MonoBehaviour {
                 float hitWhole = 0;
                 if (Flesh)
                 {
-                    hitWhole = PlayerAtk;
+                    hitWhole = hitAtk;
                 }
                 if (!(Flesh))
                 {

@@ -78,7 +78,7 @@ public class HpLife : MonoBehaviour
         if (Colorxx == 3)
         {
             HpFill.color = new Color(0f, 1f, 0f, 1f);
-            NameChar.color = new Color(1f, 0f, 0f, 1f);
+            NameChar.color = new Color(0f, 1f, 0f, 1f);
         }
 		
 		if(GoUpdate && ClevelX>0){

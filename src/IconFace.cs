@@ -168,14 +168,19 @@ public class IconFace : MonoBehaviour {
 			ObjectDestroy.parent = null;
 			Destroy (ObjectDestroy.gameObject);
 		}
+		while (CupPos2.transform.childCount > 0) {
+			Transform ObjectDestroy = CupPos2.transform.GetChild (0);
+			ObjectDestroy.parent = null;
+			Destroy (ObjectDestroy.gameObject);
+		}
 
-		// These two cup ids go under CupPos2. The field itself is overwritten, so later LoadFace
-		// calls clear and fill CupPos2 instead of the first anchor.
+		// These two cup ids go under CupPos2, the others under CupPos; both are cleared above.
+		GameObject CupAnchor = CupPos;
 		if (CupId == 14 || CupId == 16) {
-			CupPos = CupPos2;
+			CupAnchor = CupPos2;
 		}
 		ChildHead = Instantiate (HeadCup [CupId], new Vector3 (0f, 0f, 0f), transform.rotation) as GameObject;
-		ChildHead.transform.SetParent (CupPos.transform, false);
+		ChildHead.transform.SetParent (CupAnchor.transform, false);
 		ChildHead.transform.localScale = new Vector3 (40f, 40f, 40f);
 
 

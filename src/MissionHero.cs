@@ -125,7 +125,7 @@ public class MissionHero : MonoBehaviour {
                         LoneVictory();
                     }
                 }
-                if (MissionId == 6)
+                if (MissionId == 6 || MissionId == 7)
                 {
                     if (MyPlayer.transform.position.x > 180) {
 
@@ -368,7 +368,7 @@ public class MissionHero : MonoBehaviour {
                         
                         Verdict = true;
                     }
-                    if (MyPlayer.transform.position.x <= 126)
+                    if (MyPlayer != null && MyPlayer.transform.position.x <= 126)
                     {
                         friendArmy.SetActive(true);
                         Boardz.SetActive(false);

@@ -394,7 +394,7 @@ public class PlaneAi : MonoBehaviour {
 
             if (OverTheTop == false && randomTopBomb == true && BombGapCount == BombGap)
             {
-                if (isEnemy == true)
+                if (isEnemy == true && Alive == true)
                 {
                     StartCoroutine(shootBullet(0f));
                 }
@@ -941,9 +941,12 @@ public class PlaneAi : MonoBehaviour {
 
         if (isTriden1 == true)
         {
-            arrow2.transform.localScale = new Vector3(-arrow2.transform.localScale.x, arrow2.transform.localScale.y, arrow2.transform.localScale.z);
+            if (facingRight == false)
+            {
+                arrow2.transform.localScale = new Vector3(-arrow2.transform.localScale.x, arrow2.transform.localScale.y, arrow2.transform.localScale.z);
 
-            arrow3.transform.localScale = new Vector3(-arrow3.transform.localScale.x, arrow3.transform.localScale.y, arrow3.transform.localScale.z);
+                arrow3.transform.localScale = new Vector3(-arrow3.transform.localScale.x, arrow3.transform.localScale.y, arrow3.transform.localScale.z);
+            }
 
             arrow2.GetComponent<Rigidbody2D>().AddForce(Quaternion.Euler(new Vector3(TurretAngle.transform.rotation.eulerAngles.x, TurretAngle.transform.rotation.eulerAngles.y, ShotAngle)) * new Vector3((length + TridenGap1), 0, 0), ForceMode2D.Impulse);
 
@@ -965,18 +968,18 @@ public class PlaneAi : MonoBehaviour {
             BulletController bulletcontrol2 = arrow2.GetComponent<BulletController>();
             bulletcontrol2.LiveBullet = true;
             bulletcontrol2.SideBullet = SideBullet;
-            bulletcontrol2.PlayerAtk = PlayerAtk;
-            bulletcontrol2.PlayerDmg = PlayerDmg;
-            bulletcontrol2.PlayerLuck = PlayerLuck;
-            bulletcontrol2.PlayerCrit = PlayerCrit;
+            bulletcontrol2.PlayerAtk = PlayerAtk2;
+            bulletcontrol2.PlayerDmg = PlayerDmg2;
+            bulletcontrol2.PlayerLuck = PlayerLuck2;
+            bulletcontrol2.PlayerCrit = PlayerCrit2;
 
             BulletController bulletcontrol3 = arrow3.GetComponent<BulletController>();
             bulletcontrol3.LiveBullet = true;
             bulletcontrol3.SideBullet = SideBullet;
-            bulletcontrol3.PlayerAtk = PlayerAtk;
-            bulletcontrol3.PlayerDmg = PlayerDmg;
-            bulletcontrol3.PlayerLuck = PlayerLuck;
-            bulletcontrol3.PlayerCrit = PlayerCrit;
+            bulletcontrol3.PlayerAtk = PlayerAtk2;
+            bulletcontrol3.PlayerDmg = PlayerDmg2;
+            bulletcontrol3.PlayerLuck = PlayerLuck2;
+            bulletcontrol3.PlayerCrit = PlayerCrit2;
         }
 
         arrow.GetComponent<Rigidbody2D>().AddForce(Quaternion.Euler(new Vector3(TurretAngle.transform.rotation.eulerAngles.x, TurretAngle.transform.rotation.eulerAngles.y, ShotAngle)) * new Vector3(length, 0, 0), ForceMode2D.Impulse);
@@ -1174,7 +1177,7 @@ public class PlaneAi : MonoBehaviour {
         {
             GameObject camPlayer = FindClosestEnemy(activatedDistance);
 
-            if (camPlayer != null)
+            if (camPlayer != null && Alive == true)
             {
                 float DistanceGap = Mathf.Abs(camPlayer.transform.position.x - transform.position.x);
                 if (DistanceGap <= 2f)

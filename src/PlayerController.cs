@@ -494,7 +494,7 @@ public class PlayerController : MonoBehaviour {
 					anim.Play ("Roll");
 				}
 			}
-			else if(Parachute == true) {
+			if(Parachute == true) {
 				speed = speedXonAir;
 			}else if(GunId== DataPlayer.BazookaId){
 				speed = BazspeedX;

@@ -78,7 +78,7 @@ namespace UnityEngine {
 			if (scene != null) {
 				SceneManager.pending = null;
 				foreach (GameObject g in objects.ToArray())
-					if (g.transform.p is null && !g.keep && !g.prefab) Kill(g);
+					if (g.tf.p is null && !g.keep && !g.prefab) Kill(g);
 			}
 			objects.RemoveAll(g => g.destroyed);
 			if (scene != null) SceneManager.Loaded(scene);
@@ -87,7 +87,7 @@ namespace UnityEngine {
 		static void Kill(Object o) {
 			if (o.destroyed) return;
 			if (o is GameObject g) {
-				g.transform.p?.children.Remove(g.transform);
+				g.tf.p?.children.Remove(g.tf);
 				KillTree(g);
 			} else if (o is Component c && !(c is Transform)) {
 				c.destroyed = true;
@@ -98,7 +98,7 @@ namespace UnityEngine {
 		static void KillTree(GameObject g) {
 			g.destroyed = true;
 			foreach (Component c in g.components) c.destroyed = true;
-			foreach (Transform t in g.transform.children) KillTree(t.go);
+			foreach (Transform t in g.tf.children) KillTree(t.go);
 		}
 
 		internal static List<T> Live<T>() {
@@ -120,7 +120,7 @@ namespace UnityEngine {
 					c.awoken = true;
 					if (c is MonoBehaviour m) Call(m, "Awake");
 				}
-			foreach (Transform t in g.transform.children.ToArray()) Wake(t.go);
+			foreach (Transform t in g.tf.children.ToArray()) Wake(t.go);
 		}
 
 		// Sends a message to the enabled scripts on g, as the physics and animation events do.
@@ -197,7 +197,7 @@ namespace UnityEngine {
 		// Stops the coroutines of the scripts on g and its children.
 		internal static void StopCoroutines(GameObject g) {
 			foreach (Coroutine c in coroutines)
-				for (Transform t = c.owner.go.transform; t is not null; t = t.p)
+				for (Transform t = c.owner.go.tf; t is not null; t = t.p)
 					if ((object)t.go == g) c.done = true;
 		}
 

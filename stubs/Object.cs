@@ -59,12 +59,14 @@ namespace UnityEngine {
 			Engine.objects.Add(this);
 		}
 
-		public Transform transform { get { return (Transform)components[0]; } }
+		// As in Unity, a destroyed object's transform can't be had; the engine itself uses tf.
+		public Transform transform { get { if (destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it."); return tf; } }
+		internal Transform tf { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy { get { return active && (transform.p is null || transform.p.go.activeInHierarchy); } }
+		public bool activeInHierarchy { get { return active && (tf.p is null || tf.p.go.activeInHierarchy); } }
 		// In the scene (not a template), not destroyed, and active: the objects that get calls.
-		internal bool Live { get { return !destroyed && activeInHierarchy && !transform.root.go.prefab; } }
+		internal bool Live { get { return !destroyed && activeInHierarchy && !tf.root.go.prefab; } }
 
 		public bool CompareTag(string t) { return tag == t; }
 
@@ -152,5 +154,9 @@ namespace UnityEngine {
 	public sealed class WaitForSeconds : YieldInstruction {
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	public class MissingReferenceException : Exception {
+		public MissingReferenceException(string message) : base(message) { }
 	}
 }

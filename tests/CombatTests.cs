@@ -101,6 +101,20 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void DefenceAndReductionLowerTheAttackThatHurtsFlesh()
+	{
+		Play.Enter("Stage_2");
+		HitBomb soldier = Play.Find<HitBomb>("Soldier");
+		soldier.PlayerDef = 4;
+		soldier.PlayerDmr = 1;
+		HpLife life = soldier.GetComponent<HpLife>();
+		float hp = life.CurrentHp;
+		Bullet(1, soldier.transform.position, 7, 3);
+		Engine.Step();
+		Assert.Equal(hp - (7 - (4 / 2 + 1)), life.CurrentHp);
+	}
+
+	[Fact]
 	public void HealingAddsAQuarterUpToTheWhole()
 	{
 		Play.Enter("Stage_2");

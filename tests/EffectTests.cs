@@ -57,14 +57,16 @@ public class EffectTests
 		thing.transform.position = new Vector3(5, 1, 0);
 		BackgroundMoveScript background = thing.AddComponent<BackgroundMoveScript>();
 		background.scrollSpeed = 2;
-		background.scrollOffset = 10;
+		background.scrollOffset = 5;
+		Engine.Step();
+		Assert.InRange(thing.transform.position.x, 4.5f, 5f);
 		Engine.Run(1f);
-		Assert.Equal(5 + Mathf.Repeat(-2 * Time.time, 10), thing.transform.position.x, 3);
+		Assert.Equal(5 - Mathf.Repeat(2 * Time.time, 5), thing.transform.position.x, 3);
 		float before = thing.transform.position.x;
 		Engine.Step();
 		Assert.True(thing.transform.position.x < before);
-		Engine.Run(4f);
-		Assert.InRange(thing.transform.position.x, 5f, 15f);
+		Engine.Run(3f);
+		Assert.InRange(thing.transform.position.x, 0f, 5f);
 		Assert.Equal(1f, thing.transform.position.y);
 	}
 

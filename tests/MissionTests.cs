@@ -43,6 +43,19 @@ public class MissionTests
 	}
 
 	[Fact]
+	public void CupsFourteenAndSixteenGoUnderTheSecondAnchorAndTheNextCupBackUnderTheFirst()
+	{
+		Play.Enter("Stage_2");
+		IconFace face = Play.Find<IconFace>("Face");
+		face.CupId = 14;
+		face.LoadFace();
+		Assert.Equal(new[] { 0, 1 }, new[] { face.CupPos.transform.childCount, face.CupPos2.transform.childCount });
+		face.CupId = 1;
+		face.LoadFace();
+		Assert.Equal(new[] { 1, 0 }, new[] { face.CupPos.transform.childCount, face.CupPos2.transform.childCount });
+	}
+
+	[Fact]
 	public void AMissionWithoutASaveGoesBackToSplash()
 	{
 		Play.Start("Stage_2");
@@ -103,6 +116,23 @@ public class MissionTests
 		Engine.Run(2f);
 		Host.Click("Switch");
 		Assert.Equal(data.GunId, data.BulletId);
+	}
+
+	[Fact]
+	public void TheBazookaSlowsHimInTheAirTheSameBothWays()
+	{
+		Play.Enter("Stage_2");
+		ClearField();
+		PlayerController player = Play.Find<PlayerController>("Player");
+		Rigidbody2D body = player.GetComponent<Rigidbody2D>();
+		Host.Click("Switch");
+		Host.Click("Jump");
+		CrossPlatformInputManager.SetAxis("Horizontal", 1);
+		Engine.Run(0.1f);
+		Assert.Equal(player.BazspeedX, body.velocity.x);
+		CrossPlatformInputManager.SetAxis("Horizontal", -1);
+		Engine.Run(0.1f);
+		Assert.Equal(-player.BazspeedX, body.velocity.x);
 	}
 
 	[Fact]
@@ -191,6 +221,33 @@ public class MissionTests
 		Host.Click("Quit");
 		Engine.Run(0.1f);
 		Assert.Equal(new[] { "Loader", "MainMenu" }, LastLoaded());
+	}
+
+	// Stage_10's retreat order holds the board 15 s; a death meanwhile still ends in defeat.
+	[Fact]
+	public void LosingThePlayerDuringTheRetreatOrderLosesTheMission()
+	{
+		Play.Enter("Stage_10", save => save.MissionDone = 10);
+		MissionHero hero = Play.Find<MissionHero>("MissionHero");
+		foreach (GameObject wave in new[] { hero.Wave1, hero.Wave2, hero.Wave3, hero.Wave4 }) {
+			wave.transform.position = new Vector3(500, 0, 0);
+		}
+		Play.Find("Ally").SetActive(false);
+		Engine.Run(82f);
+		Assert.Equal("Full Back!!! We Cant Handle This!!!", hero.BoardzText.text);
+		Object.Destroy(Player());
+		Engine.Run(16f);
+		Assert.True(Play.Shown("GameOver"));
+	}
+
+	[Fact]
+	public void TheLastLoneMissionIsWonPastTheEnemyLine()
+	{
+		Play.Enter("Lone_7", save => save.LoneMissionDone = 7);
+		Player().transform.position = new Vector3(181, 0, 0);
+		Engine.Run(1.5f);
+		Assert.True(Play.Shown("Victory"));
+		Assert.Equal(8, SaveLoad.Load().LoneMissionDone);
 	}
 
 	[Fact]
