@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J1 start the game, J2 create a character.
+// Starting the game and creating a character.
 public class AccountTests
 {
 	[Theory]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J10 combat: bullets, damage, death, heal, the face and the level badge. J11 units fighting.
+// Combat: bullets, damage, death, heal, the face and the level badge; units fighting.
 public class CombatTests
 {
 	static GameObject Bullet(int side, Vector3 at, int atk = 10, int dmg = 10, bool canDetonate = false)

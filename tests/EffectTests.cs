@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 
-// J13 effects and helpers.
+// Effects and helpers.
 public class EffectTests
 {
 	static GameObject Thing()

@@ -5,7 +5,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-// J3 menu panels, J4 missions, J5 store, J6 medal purchases, J7 rewarded ad.
+// Menu panels, missions, the store, medal purchases and the rewarded ad.
 public class MenuTests
 {
 	static MissionManager[] Entries(string box)

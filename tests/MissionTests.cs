@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 
-// J8 mission set-up, J9 the player's soldier, J12 mission outcome.
+// Mission set-up, the player's soldier and the mission's outcome.
 public class MissionTests
 {
 	static GameObject Player()
