@@ -60,7 +60,7 @@ public class MissionHero : MonoBehaviour {
 	}
 
 	public void NextMission() {
-        int nextMissionId = (MissionId+1);
+        int nextMissionId = MissionId+1;
 		UserAccountManager.AssignScene(ModeName[typeMode] + "_"+ nextMissionId.ToString());
         SceneManager.LoadScene("Loader");
 	}
@@ -68,32 +68,32 @@ public class MissionHero : MonoBehaviour {
 	IEnumerator UpdateRoutine() {
         int statuss = 1;
         int CurrentTime = 0;
-        int SecondsPass = (0);
-        bool Verdict = (false);
+        int SecondsPass = 0;
+        bool Verdict = false;
         bool boardzz = false;
-        while ( ( (CurrentTime) < 1))
+        while (CurrentTime < 1)
         {
             SecondsPass++;
-            if (((MyPlayer) == (null)) 
-                && (GameOver == false)) {
+            if (MyPlayer == null
+                && GameOver == false) {
                 GameOver = true;
 				yield return new WaitForSeconds(1.0f);
 				DefeatB();
 			}
-            if (((MyPlayer) != (null)) 
-                && (typeMode == 2) && ((GameOver == false))) {
-                if (((MissionId) == 1)) {
+            if (MyPlayer != null
+                && typeMode == 2 && GameOver == false) {
+                if (MissionId == 1) {
                     GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                    if (((gos) == (null))) {
+                    if (gos == null) {
                         GameOver = true;
-                        yield return new WaitForSeconds( (1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         LoneVictory();
                     }
                 }
                 if (MissionId == 2 && Condition1 == null && Condition2==null)
                 {
                     GameOver = true;
-                    yield return new WaitForSeconds((1.0f));
+                    yield return new WaitForSeconds(1.0f);
                     LoneVictory();
                 }
                 if (MissionId == 3)
@@ -101,7 +101,7 @@ public class MissionHero : MonoBehaviour {
                     GameObject gos=GameObject.FindGameObjectWithTag("Enemy");
                     if (gos == null) {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         LoneVictory();
                     }
                 }
@@ -111,7 +111,7 @@ public class MissionHero : MonoBehaviour {
                     if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         LoneVictory();
                     }
                 }
@@ -121,7 +121,7 @@ public class MissionHero : MonoBehaviour {
                     if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         LoneVictory();
                     }
                 }
@@ -134,208 +134,208 @@ public class MissionHero : MonoBehaviour {
                     }
                 }
             }
-                if (((typeMode) == (1)) && ((MyPlayer) != (null))
-                && (GameOver == (false)))
+                if (typeMode == 1 && MyPlayer != null
+                && GameOver == false)
             {
-                if (((MissionId) == (1)))
+                if (MissionId == 1)
                 {
-                    if (MyPlayer.transform.position.x > (40) && (statuss == 1))
+                    if (MyPlayer.transform.position.x > 40 && statuss == 1)
                     {
                         statuss = 2;
                         Boardz.SetActive(true);
                         BoardzText.text = "TAKE COVER!!! Behind Tank!!!";
-                        yield return new WaitForSeconds((15.0f));
+                        yield return new WaitForSeconds(15.0f);
                         BoardzText.text = string.Empty;
                         Boardz.SetActive(false);
                     }
                     GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                    if (((gos) == (null)))
+                    if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         Victory();
                     }
                 }
-                if (((MissionId) == (2)))
+                if (MissionId == 2)
                 {
-                    if (MyPlayer.transform.position.x > (85) && (statuss == 1))
+                    if (MyPlayer.transform.position.x > 85 && statuss == 1)
                     {
                         statuss = 2;
                         Boardz.SetActive(true);
                         BoardzText.text = "Watch out for Sniper!!! Take Cover!!! Behind Tank!!!";
-                        yield return new WaitForSeconds((10.0f));
+                        yield return new WaitForSeconds(10.0f);
                         BoardzText.text = string.Empty;
                         Boardz.SetActive(false);
                     }
                     GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                    if (((gos) == (null)))
+                    if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         Victory();
                     }
                 }
-                if ((MissionId == 3))
+                if (MissionId == 3)
                 {
                     
-                    if (SecondsPass >=(15))
+                    if (SecondsPass >= 15)
                     {
                         Wave2.SetActive(true);
                     }
-                    if (SecondsPass >= (40))
+                    if (SecondsPass >= 40)
                     {
                         Wave3.SetActive(true);
                         Verdict = true;
                     }
                     
-                    if ((Verdict == true))
+                    if (Verdict == true)
                     {
                         GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                        if (((gos) == (null)))
+                        if (gos == null)
                         {
                             GameOver = true;
-                            yield return new WaitForSeconds((1.0f));
+                            yield return new WaitForSeconds(1.0f);
                             Victory();
                         }
                     }
                 }
-                if ((MissionId == 4))
+                if (MissionId == 4)
                 {
                     
-                    if (SecondsPass >= (30))
+                    if (SecondsPass >= 30)
                     {
                         Wave2.SetActive(true);
                     }
-                    if (SecondsPass >= (50))
+                    if (SecondsPass >= 50)
                     {
                         Wave3.SetActive(true);
                     }
-                    if (SecondsPass >= (70))
+                    if (SecondsPass >= 70)
                     {
                         Wave4.SetActive(true);
                         Verdict = true;
                     }
 
                     
-                    if ((Verdict == true))
+                    if (Verdict == true)
                     {
                         GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                        if (((gos) == (null)))
+                        if (gos == null)
                         {
                             GameOver = true;
-                            yield return new WaitForSeconds((1.0f));
+                            yield return new WaitForSeconds(1.0f);
                             Victory();
                         }
                     }
                 }
-                if ((MissionId == 5))
+                if (MissionId == 5)
                 {
-                    if (SecondsPass >= (10))
+                    if (SecondsPass >= 10)
                     {
                         Wave2.SetActive(true);
                     }
-                    if (SecondsPass >= (35))
+                    if (SecondsPass >= 35)
                     {
                         Wave3.SetActive(true);
                     }
-                    if (SecondsPass >= (50))
+                    if (SecondsPass >= 50)
                     {
                         Wave4.SetActive(true);
                         Verdict = true;
                     }
 
 
-                    if ((Verdict == true))
+                    if (Verdict == true)
                     {
                         GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                        if (((gos) == (null)))
+                        if (gos == null)
                         {
                             GameOver = true;
-                            yield return new WaitForSeconds((1.0f));
+                            yield return new WaitForSeconds(1.0f);
                             Victory();
                         }
                     }
                 }
-                if ((MissionId == 6))
+                if (MissionId == 6)
                 { 
                     GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                    if (((gos) == (null)))
+                    if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         Victory();
                     }
                 }
-                if ((MissionId == 7))
+                if (MissionId == 7)
                 {
                     GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                    if (((gos) == (null)))
+                    if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         Victory();
                     }
                 }
-                if ((MissionId == 8))
+                if (MissionId == 8)
                 {
                     GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                    if (((gos) == (null)))
+                    if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         Victory();
                     }
                 }
-                if ((MissionId == 9))
+                if (MissionId == 9)
                 {
-                    if (SecondsPass >= (25))
+                    if (SecondsPass >= 25)
                     {
                         Wave2.SetActive(true);
                     }
-                    if (SecondsPass >= (60))
+                    if (SecondsPass >= 60)
                     {
                         Wave3.SetActive(true);
                     }
-                    if (SecondsPass >= (90))
+                    if (SecondsPass >= 90)
                     {
                         Wave4.SetActive(true);
                     }
-                    if (SecondsPass >= (120))
+                    if (SecondsPass >= 120)
                     {
                         Wave5.SetActive(true);
                     }
-                    if (SecondsPass >= (150))
+                    if (SecondsPass >= 150)
                     {
                         Wave6.SetActive(true);
                     }
-                    if (SecondsPass >= (180))
+                    if (SecondsPass >= 180)
                     {
                         Wave7.SetActive(true);
                         Verdict = true;
                     }
 
-                    if ((Verdict == true))
+                    if (Verdict == true)
                     {
                         GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                        if (((gos) == (null)))
+                        if (gos == null)
                         {
                             GameOver = true;
-                            yield return new WaitForSeconds((1.0f));
+                            yield return new WaitForSeconds(1.0f);
                             Victory();
                         }
                     }
                 }
-                if ((MissionId == 10))
+                if (MissionId == 10)
                 {
-                    if (SecondsPass >= (20))
+                    if (SecondsPass >= 20)
                     {
                         Wave2.SetActive(true);
                     }
-                    if (SecondsPass >= (40))
+                    if (SecondsPass >= 40)
                     {
                         Wave3.SetActive(true);
                     }
-                    if (SecondsPass >= (80))
+                    if (SecondsPass >= 80)
                     {
                         Wave4.SetActive(true);
                         if (boardzz==false)
@@ -356,13 +356,13 @@ public class MissionHero : MonoBehaviour {
                             Block1.SetActive(false);
                             Boardz.SetActive(true);
                             BoardzText.text = "Full Back!!! We Cant Handle This!!!";
-                            yield return new WaitForSeconds((5.0f));
+                            yield return new WaitForSeconds(5.0f);
                             BoardzText.text = "Full Back To the Left!!! ";
-                            yield return new WaitForSeconds((10f));
+                            yield return new WaitForSeconds(10f);
                             Boardz.SetActive(false);
                         }
                     }
-                    if (SecondsPass >= (130))
+                    if (SecondsPass >= 130)
                     {
                         Wave5.SetActive(true);
                         
@@ -374,75 +374,75 @@ public class MissionHero : MonoBehaviour {
                         Boardz.SetActive(false);
 
                     }
-                    if ((Verdict == true))
+                    if (Verdict == true)
                     {
                         GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                        if (((gos) == (null)))
+                        if (gos == null)
                         {
                             GameOver = true;
-                            yield return new WaitForSeconds((1.0f));
+                            yield return new WaitForSeconds(1.0f);
                             Victory();
                         }
                     }
                 }
-                if ((MissionId == 11))
+                if (MissionId == 11)
                 {
-                    if (SecondsPass >= (25))
+                    if (SecondsPass >= 25)
                     {
                         Wave2.SetActive(true);
                     }
-                    if (SecondsPass >= (60))
+                    if (SecondsPass >= 60)
                     {
                         Wave3.SetActive(true);
                     }
-                    if (SecondsPass >= (100))
+                    if (SecondsPass >= 100)
                     {
                         Wave4.SetActive(true);
                     }
-                    if (SecondsPass >= (130))
+                    if (SecondsPass >= 130)
                     {
                         Wave5.SetActive(true);
                         Wave6.SetActive(true);
                         Verdict = true;
                     }
-                    if ((Verdict == true))
+                    if (Verdict == true)
                     {
                         GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                        if (((gos) == (null)))
+                        if (gos == null)
                         {
                             GameOver = true;
-                            yield return new WaitForSeconds((1.0f));
+                            yield return new WaitForSeconds(1.0f);
                             Victory();
                         }
                     }
                 }
 
 
-	            if ((MissionId == 12))
+	            if (MissionId == 12)
                 {
                     if (MyPlayer.transform.position.x <= 0)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         Victory();
                     }
                 }
-                if ((MissionId == 13))
+                if (MissionId == 13)
                 {
-                    if (SecondsPass >= (15))
+                    if (SecondsPass >= 15)
                     {
                         Wave2.SetActive(true);
                     }
-                    if (SecondsPass >= (40))
+                    if (SecondsPass >= 40)
                     {
                         Wave6.SetActive(false);
                         Wave3.SetActive(true);
                     }
-                    if (SecondsPass >= (70))
+                    if (SecondsPass >= 70)
                     {
                         Wave4.SetActive(true);
                     }
-                    if (SecondsPass >= (90))
+                    if (SecondsPass >= 90)
                     {
                         Wave5.SetActive(true);
                         Verdict = true;
@@ -464,20 +464,20 @@ public class MissionHero : MonoBehaviour {
                             Block1.SetActive(false);
                             Boardz.SetActive(true);
                             BoardzText.text = "Full Back!!! The Army Is Safe!!!";
-                            yield return new WaitForSeconds((5.0f));
+                            yield return new WaitForSeconds(5.0f);
                             BoardzText.text = "Full Back To the Left!!! ";
-                            yield return new WaitForSeconds((10f));
+                            yield return new WaitForSeconds(10f);
                             Boardz.SetActive(false);
                         }
                     }
 
-                    if ((Verdict == true))
+                    if (Verdict == true)
                     {
                         GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                        if (((gos) == (null)))
+                        if (gos == null)
                         {
                             GameOver = true;
-                            yield return new WaitForSeconds((1.0f));
+                            yield return new WaitForSeconds(1.0f);
                             Victory();
                         }
                     }
@@ -485,40 +485,40 @@ public class MissionHero : MonoBehaviour {
                 if (MissionId == 14)
                 {
 
-                    if (SecondsPass >= (15))
+                    if (SecondsPass >= 15)
                     {
                         Wave2.SetActive(true);
                     }
 
-                    if (SecondsPass >= (40))
+                    if (SecondsPass >= 40)
                     {
                         Wave3.SetActive(true);
                     }
-                    if (SecondsPass >= (70))
+                    if (SecondsPass >= 70)
                     {
                         Wave4.SetActive(true);
                     }
-                    if (SecondsPass >= (90))
+                    if (SecondsPass >= 90)
                     {
                         Wave5.SetActive(true);
                     }
-                    if (SecondsPass >= (110))
+                    if (SecondsPass >= 110)
                     {
                         Wave6.SetActive(true);
                     }
-                    if (SecondsPass >= (130))
+                    if (SecondsPass >= 130)
                     {
                         Wave7.SetActive(true);
                         Verdict = true;
                     }
 
-                    if ((Verdict == true))
+                    if (Verdict == true)
                     {
                         GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                        if (((gos) == (null)))
+                        if (gos == null)
                         {
                             GameOver = true;
-                            yield return new WaitForSeconds((1.0f));
+                            yield return new WaitForSeconds(1.0f);
                             Victory();
                         }
                     }
@@ -526,50 +526,50 @@ public class MissionHero : MonoBehaviour {
                 if (MissionId == 15)
                 {
                     GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                    if (((gos) == (null)))
+                    if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         Victory();
                     }
                 }
                 if (MissionId == 16)
                 {
                     GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                    if (((gos) == (null)))
+                    if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         Victory();
                     }
                 }
                 if (MissionId == 17)
                 {
                     GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                    if (((gos) == (null)))
+                    if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         Victory();
                     }
                 }
                 if (MissionId == 18)
                 {
                     GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                    if (((gos) == (null)))
+                    if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         Victory();
                     }
                 }
                 if (MissionId == 19)
                 {
                     GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                    if (((gos) == (null)))
+                    if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         Victory();
                     }
                 }
@@ -577,36 +577,36 @@ public class MissionHero : MonoBehaviour {
                 {
                 
                     GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                    if (((gos) == (null)))
+                    if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         Victory();
                     }
                 }
                 if (MissionId == 21)
                 {
-                    if (SecondsPass >= (20))
+                    if (SecondsPass >= 20)
                     {
                         Wave2.SetActive(true);
                     }
-                    if (SecondsPass >= (45))
+                    if (SecondsPass >= 45)
                     {
                         Wave3.SetActive(true);
                     }
-                    if (SecondsPass >= (70))
+                    if (SecondsPass >= 70)
                     {
                         Wave4.SetActive(true);
                         Verdict = true;
                     }
 
-                    if ((Verdict == true))
+                    if (Verdict == true)
                     {
                         GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                        if (((gos) == (null)))
+                        if (gos == null)
                         {
                             GameOver = true;
-                            yield return new WaitForSeconds((1.0f));
+                            yield return new WaitForSeconds(1.0f);
                             Victory();
                         }
                     }
@@ -614,20 +614,20 @@ public class MissionHero : MonoBehaviour {
                 if (MissionId == 22)
                 {
                     GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                    if (((gos) == (null)))
+                    if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         Victory();
                     }
                 }
                 if (MissionId == 23)
                 {
                     GameObject gos = GameObject.FindGameObjectWithTag("Enemy");
-                    if (((gos) == (null)))
+                    if (gos == null)
                     {
                         GameOver = true;
-                        yield return new WaitForSeconds((1.0f));
+                        yield return new WaitForSeconds(1.0f);
                         Victory();
                     }
                 }
@@ -647,16 +647,13 @@ public class MissionHero : MonoBehaviour {
 		Game myTemporaryData=UserAccountManager.GetDataFresh();
         if (UserAccountManager.MissionDone==MissionId) {
 			Medal5.SetActive(true);
-			int MissionDoneNow = (MissionId + 1);
-            myTemporaryData.MissionDone = MissionDoneNow;
+			myTemporaryData.MissionDone = MissionId + 1;
             myTemporaryData.Ads = true;
-            int MedalNow = (UserAccountManager.Medal + 5);
-            myTemporaryData.Medal = MedalNow;
+            myTemporaryData.Medal = UserAccountManager.Medal + 5;
 		}
 		if (UserAccountManager.MissionDone > MissionId) {
 			Medal1.SetActive(true);
-            int MedalNow = (UserAccountManager.Medal + 1);
-            myTemporaryData.Medal = MedalNow;
+            myTemporaryData.Medal = UserAccountManager.Medal + 1;
 		}
 		BGMusic.SetActive (false);
 		Canvass.SetActive(false);
@@ -687,43 +684,43 @@ public class MissionHero : MonoBehaviour {
             if(MissionId==1) {
                 Debug.Log("AAAAAAAAAAA");
                 BoardzText.text = "Kill All The Enemy";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 2)
             {
                 BoardzText.text = "Kill The Two Sniper!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 3)
             {
                 BoardzText.text = "Enemy is Hunting You, Kill Them All!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 4)
             {
                 BoardzText.text = "Enemy is Hunting You Down, Kill Them All!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 5)
             {
                 BoardzText.text = "Enemy is Hunting You Down, Kill Them All!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 6)
             {
                 BoardzText.text = "Pass The  Enemy Line!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 7)
             {
                 BoardzText.text = "Pass The  Enemy Line!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
 
@@ -733,172 +730,172 @@ public class MissionHero : MonoBehaviour {
             if (MissionId == 2)
             {
                 BoardzText.text = "The Battle of Gabriel City Had Begun...";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 BoardzText.text = "We Will Fight Inch by Inch, Push Forward!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 BoardzText.text = "Take Cover!!! Behind Tank!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 3)
             {
                 BoardzText.text = "Defend This High Ground!!!";
-                yield return new WaitForSeconds((5f));
+                yield return new WaitForSeconds(5f);
                 BoardzText.text = "The Enemy Is Coming!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 4)
             {
                 BoardzText.text = "We Are Under Attack !!!";
-                yield return new WaitForSeconds((5f));
+                yield return new WaitForSeconds(5f);
                 BoardzText.text = "Defend Position!!!";
 
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 5)
             {
                 BoardzText.text = "Enemy Forces Is Coming Again!!!";
-                yield return new WaitForSeconds((5f));
+                yield return new WaitForSeconds(5f);
                 BoardzText.text = "Defend Position !!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 6)
             {
                 BoardzText.text = "Counter Attack!!! Push Forward!!!";
-                yield return new WaitForSeconds((5f));
+                yield return new WaitForSeconds(5f);
                 BoardzText.text = "Attack is Best Defense!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 7)
             {
                 BoardzText.text = "Push The Enemy Out Of The City!!!";
-                yield return new WaitForSeconds((5f));
+                yield return new WaitForSeconds(5f);
                 BoardzText.text = "Victory is Ours!!! Push!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 8)
             {
                 BoardzText.text = "One More Push!!!";
-                yield return new WaitForSeconds((5f));
+                yield return new WaitForSeconds(5f);
                 BoardzText.text = "Push!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 9)
             {
                 BoardzText.text = "The Battle of Gabriel Is not Over Yet!!! Enemy Reinforcement Is Arrived";
-                yield return new WaitForSeconds((5f));
+                yield return new WaitForSeconds(5f);
                 BoardzText.text = "Prepare for Battle";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 10)
             {
                 BoardzText.text = "Air Strike!!!";
-                yield return new WaitForSeconds((5f));
+                yield return new WaitForSeconds(5f);
                 BoardzText.text = "Prepare for Battle";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 11)
             {
                 BoardzText.text = "We Are Going Nowhere!!!";
-                yield return new WaitForSeconds((5f));
+                yield return new WaitForSeconds(5f);
                 BoardzText.text = "Enemy Is Coming In All Direction!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 12)
             {
                 BoardzText.text = "We Are Sorrounded!!!";
-                yield return new WaitForSeconds((5f));
+                yield return new WaitForSeconds(5f);
                 BoardzText.text = "We Need To Attack Left and Escape, And Live To Fight Another Day!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 13)
             {
                 BoardzText.text = "Our Army Need Retreat and  Regroup, Stop The Enemy!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 14)
             {
                 BoardzText.text = "Defend Position!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 15)
             {
                 BoardzText.text = "Its Time To Attack, Our Reinforcement is Arrived!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 16)
             {
                 BoardzText.text = "March Forward!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 17)
             {
                 BoardzText.text = "Air Strike!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 18)
             {
                 BoardzText.text = "Attack!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 19)
             {
                 BoardzText.text = "Clear Road,Our Forces Ready To Enter The City!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 20)
             {
                 BoardzText.text = "Attack, Street Fight Battle!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 21)
             {
                 BoardzText.text = "Enemy Is Coming!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 22)
             {
                 BoardzText.text = "Attack!!! ";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 BoardzText.text = "March Forward!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 23)
             {
                 BoardzText.text = "This Is It, Its Now Or Never!!! ";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 BoardzText.text = "Liberate The City!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 Boardz.SetActive(false);
             }
             if (MissionId == 24)
             {
                 BoardzText.text = "Our Army Succesfully Liberated The CIty Of Gabriel!!! ";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 BoardzText.text = "We Won The Battle Of Gabriel, But The War is Far From Over!!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
                 BoardzText.text = "New Mission Coming Soon!!! Thanks For Playing!!";
-                yield return new WaitForSeconds((10f));
+                yield return new WaitForSeconds(10f);
             }
         }
     }
@@ -919,17 +916,14 @@ public class MissionHero : MonoBehaviour {
         if (UserAccountManager.LoneMissionDone == MissionId)
         {
             Medal5.SetActive(true);
-            int MissionDoneNow = (MissionId + 1);
-            myTemporaryData.LoneMissionDone = MissionDoneNow;
+            myTemporaryData.LoneMissionDone = MissionId + 1;
             myTemporaryData.Ads = true;
-            int MedalNow = (UserAccountManager.Medal + 5);
-            myTemporaryData.Medal = MedalNow;
+            myTemporaryData.Medal = UserAccountManager.Medal + 5;
         }
         if (UserAccountManager.LoneMissionDone > MissionId)
         {
             Medal1.SetActive(true);
-            int MedalNow = (UserAccountManager.Medal + 1);
-            myTemporaryData.Medal = MedalNow;
+            myTemporaryData.Medal = UserAccountManager.Medal + 1;
         }
         BGMusic.SetActive(false);
         Canvass.SetActive(false);
