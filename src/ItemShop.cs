@@ -79,46 +79,46 @@ public class ItemShop : MonoBehaviour {
 		if (ItemType == 1) { //Rifle
 			// Each table maps ItemClassID to an id, with slot 0 unused; for example ItemClassID 3
 			// gives GunId 4. An ItemClassID past the table's end throws.
-			int[] CostumClassRifle = { default(int), 1, 2,4,3,8};
+			int[] CostumClassRifle = { 0, 1, 2,4,3,8};
 			gamex.GunId=CostumClassRifle[ItemClassID];
 			gamex.ItemClassId[ItemType]=ItemClassID;
 		}
 		if (ItemType == 2) { //Bazooka
-			int[] CostumClassBaz = { default(int), 5, 7,6};
+			int[] CostumClassBaz = { 0, 5, 7,6};
 			gamex.BazookaId=CostumClassBaz[ItemClassID];
 			gamex.ItemClassId[ItemType]=ItemClassID;
 		}
 		// The character and props tables differ by UserAccountManager.Gender, and for gender
 		// values other than 1 and 2 neither branch runs.
 		if (ItemType == 3 && UserAccountManager.Gender==1) { //Character
-			int[] CostumClassMask = { default(int), 15, 14,5,12};
+			int[] CostumClassMask = { 0, 15, 14,5,12};
 			gamex.CharacterId=CostumClassMask[ItemClassID];
 			gamex.ItemClassId[ItemType]=ItemClassID;
 		}
 
 		if (ItemType == 3 && UserAccountManager.Gender==2) { //Character
-			int[] CostumClassMask = { default(int), 4, 13,11,12};
+			int[] CostumClassMask = { 0, 4, 13,11,12};
 			gamex.CharacterId=CostumClassMask[ItemClassID];
 			gamex.ItemClassId[ItemType]=ItemClassID;
 		}
 
 		if (ItemType == 4) { //Cup
-			int[] CostumClassCup = { default(int),0, 16,6,17,2,4,7,13,20,15,14};
+			int[] CostumClassCup = { 0,0, 16,6,17,2,4,7,13,20,15,14};
 			gamex.CupId=CostumClassCup[ItemClassID];
 			gamex.ItemClassId[ItemType]=ItemClassID;
 		}
 		if (ItemType == 5 && UserAccountManager.Gender==1) { //Props
-			int[] CostumClassHead = { default(int), 2,3,19};
-			int[] CostumClassEye = { default(int), 2,3,7};
-			int[] CostumClassAcc = { default(int), 2,1,4};
+			int[] CostumClassHead = { 0, 2,3,19};
+			int[] CostumClassEye = { 0, 2,3,7};
+			int[] CostumClassAcc = { 0, 2,1,4};
 			gamex.AccesId=CostumClassAcc[ItemClassID];
 			gamex.EyeId=CostumClassEye[ItemClassID];
 			gamex.HeadId=CostumClassHead[ItemClassID];
 			gamex.ItemClassId[ItemType]=ItemClassID;
 		}
 		if (ItemType == 5 && UserAccountManager.Gender==2) { //Props
-			int[] CostumClassHead = { default(int), 6,13,11};
-			int[] CostumClassEye = { default(int), 5,8,8};
+			int[] CostumClassHead = { 0, 6,13,11};
+			int[] CostumClassEye = { 0, 5,8,8};
 			// For Gender 2 the accessory is always cleared to 0.
 			gamex.AccesId=0;
 			gamex.EyeId=CostumClassEye[ItemClassID];
