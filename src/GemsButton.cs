@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class GemsButton : MonoBehaviour
 {
-    public GemsButton()
-    {
-    }
-
     public void Buy20()
     {
         AIPManager.Instance.BuyMedal20();

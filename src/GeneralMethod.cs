@@ -4,10 +4,6 @@ using UnityEngine;
 
 public class GeneralMethod : MonoBehaviour
 {
-    public GeneralMethod()
-    {
-    }
-
     public static string GetDataValue(string data, string index)
     {
 		string str = data.Substring(data.IndexOf(index) + index.Length);
