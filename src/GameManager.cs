@@ -61,7 +61,6 @@ public class GameManager : MonoBehaviour
 		}else if(UserAccountManager.Reset==1){
 			
 			PlayerFace.AccesId=UserAccountManager.AccesId;
-			PlayerFace.AccesId=UserAccountManager.AccesId;
 			PlayerFace.EarId=UserAccountManager.EarId;
 			PlayerFace.EyeId=UserAccountManager.EyeId;
 			PlayerFace.HeadId=UserAccountManager.HeadId;
