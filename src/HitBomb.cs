@@ -13,7 +13,7 @@ public class HitBomb : MonoBehaviour {
 
     private BulletController bulletControl;
 	
-	private HpLife HpCOntroller;
+	private HpLife HpController;
     public int Sides = 1;
     public bool Flesh = true;
 
@@ -21,11 +21,11 @@ public class HitBomb : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		HpCOntroller=GetComponent<HpLife>();
+		HpController=GetComponent<HpLife>();
 		anim = GetComponent<Animator>();
-		HpCOntroller.WholeHp=PlayerHp;
-		HpCOntroller.CurrentHp=PlayerHp;
-		HpCOntroller.PlayerOn();
+		HpController.WholeHp=PlayerHp;
+		HpController.CurrentHp=PlayerHp;
+		HpController.PlayerOn();
 	}
 
     void OnTriggerEnter2D(Collider2D other)
@@ -34,18 +34,13 @@ public class HitBomb : MonoBehaviour {
 
         if (other.gameObject.CompareTag("Bullet") && Sides != bulletControl.SideBullet)
         {
-            float jarakBom = Mathf.Abs(other.transform.localPosition.x - transform.localPosition.x);
             if (LiveBullet)
             {
-                float defP = 1f;
-                defP = 1f;
-
                 PlayerAtk = bulletControl.PlayerAtk;
                 PlayerDmg = bulletControl.PlayerDmg;
                 PlayerLuck = bulletControl.PlayerLuck;
                 PlayerCrit = bulletControl.PlayerCrit;
                 float hitAtk = PlayerAtk - ((PlayerDef / 2) + PlayerDmr);
-                float hitDmg = hitAtk + PlayerDmg;
                 int critX = 0;
                 float hitWhole = 0;
                 if (Flesh)
@@ -61,8 +56,7 @@ public class HitBomb : MonoBehaviour {
                 {
                     hitwholes = 1;
                 }
-				hitwholes=hitwholes;
-                HpCOntroller.HpDamagex(hitwholes, critX);
+                HpController.HpDamagex(hitwholes, critX);
             }
 
         }
