@@ -287,7 +287,7 @@ public class AiTankEnemy : MonoBehaviour
         Nuzzle = Instantiate(Muzzle, PositionMissille, Quaternion.identity);
 
         Nuzzle.transform.eulerAngles = new Vector3(0, 0, ShotAngle);
-        GameObject arrow = Instantiate(Bullet[GunId], PositionMissille, Quaternion.identity) as GameObject;
+        GameObject arrow = Instantiate(Bullet[GunId], PositionMissille, Quaternion.identity);
         arrow.AddComponent<Rigidbody2D>();
         arrow.transform.eulerAngles = new Vector3(0, 0, ShotAngle);
         if (facingRight == true)
@@ -1181,15 +1181,15 @@ public class AiTankEnemy : MonoBehaviour
         Nuzzle = Instantiate(Muzzle, PositionMissille, Quaternion.identity);
 
         Nuzzle.transform.eulerAngles = new Vector3(0, 0, ShotAngle);
-        GameObject arrow = Instantiate(Bullet[2], PositionMissille, Quaternion.identity) as GameObject;
+        GameObject arrow = Instantiate(Bullet[2], PositionMissille, Quaternion.identity);
         arrow.AddComponent<Rigidbody2D>();
         arrow.transform.eulerAngles = new Vector3(0, 0, ShotAngle);
         if (isTriden1)
         {
-            arrow2 = Instantiate(Bullet[2], PositionMissille, Quaternion.identity) as GameObject;
+            arrow2 = Instantiate(Bullet[2], PositionMissille, Quaternion.identity);
             arrow2.AddComponent<Rigidbody2D>();
             arrow2.transform.eulerAngles = new Vector3(0, 0, ShotAngle);
-            arrow3 = Instantiate(Bullet[2], PositionMissille, Quaternion.identity) as GameObject;
+            arrow3 = Instantiate(Bullet[2], PositionMissille, Quaternion.identity);
             arrow3.AddComponent<Rigidbody2D>();
             arrow3.transform.eulerAngles = new Vector3(0, 0, ShotAngle);
         }
@@ -1284,15 +1284,15 @@ public class AiTankEnemy : MonoBehaviour
         Nuzzle = Instantiate(Muzzle, PositionMissille, Quaternion.identity);
 
         Nuzzle.transform.eulerAngles = new Vector3(0, 0, ShotAngle);
-        GameObject arrow = Instantiate(Bullet[2], PositionMissille, Quaternion.identity) as GameObject;
+        GameObject arrow = Instantiate(Bullet[2], PositionMissille, Quaternion.identity);
         arrow.AddComponent<Rigidbody2D>();
         arrow.transform.eulerAngles = new Vector3(0, 0, ShotAngle);
         if (isTriden2)
         {
-            arrow2 = Instantiate(Bullet[2], PositionMissille, Quaternion.identity) as GameObject;
+            arrow2 = Instantiate(Bullet[2], PositionMissille, Quaternion.identity);
             arrow2.AddComponent<Rigidbody2D>();
             arrow2.transform.eulerAngles = new Vector3(0, 0, ShotAngle);
-            arrow3 = Instantiate(Bullet[2], PositionMissille, Quaternion.identity) as GameObject;
+            arrow3 = Instantiate(Bullet[2], PositionMissille, Quaternion.identity);
             arrow3.AddComponent<Rigidbody2D>();
             arrow3.transform.eulerAngles = new Vector3(0, 0, ShotAngle);
         }

@@ -243,7 +243,7 @@ public class AiTruck : MonoBehaviour {
 			// The EmptyDust child acts as a marker, so the next puff appears only after that child
 			// is gone.
 			if(DustBase.transform.childCount==0){
-			GameObject TempEmptyDust = Instantiate(EmptyDust, new Vector3(0, 0, 0), transform.rotation) as GameObject;
+			GameObject TempEmptyDust = Instantiate(EmptyDust, new Vector3(0, 0, 0), transform.rotation);
 			TempEmptyDust.transform.SetParent(DustBase.transform,false);
 				
 				if (facingRight){

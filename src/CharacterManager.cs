@@ -135,7 +135,7 @@ public class CharacterManager : MonoBehaviour {
 		
 		for(int i=xS;i<=xM;i++){
 		
-			GameObject toInstantiate = Instantiate(MissionPrefab, new Vector3(0,0,0), transform.rotation) as GameObject;
+			GameObject toInstantiate = Instantiate(MissionPrefab, new Vector3(0,0,0), transform.rotation);
 			toInstantiate.transform.SetParent(MissionBox.transform, false);
 			MissionManager S=toInstantiate.GetComponent<MissionManager>();
 			S.MissionId=i;
@@ -300,7 +300,7 @@ public class CharacterManager : MonoBehaviour {
 		
 		for(int i=xS;i<=xM;i++){
 			
-			GameObject toInstantiate = Instantiate(MissionPrefab, new Vector3(0,0,0), transform.rotation) as GameObject;
+			GameObject toInstantiate = Instantiate(MissionPrefab, new Vector3(0,0,0), transform.rotation);
 			toInstantiate.transform.SetParent(LoneMissionBox.transform, false);
 			MissionManager S=toInstantiate.GetComponent<MissionManager>();
 			S.typeMode=2;

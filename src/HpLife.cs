@@ -99,7 +99,7 @@ public class HpLife : MonoBehaviour
 			if(ClevelX>=41 && ClevelX<=50){
 				xInt=4;
 			}
-			GameObject toInstantiate = Instantiate(Medalion[xInt], new Vector3(0,0,0), transform.rotation) as GameObject;
+			GameObject toInstantiate = Instantiate(Medalion[xInt], new Vector3(0,0,0), transform.rotation);
 			toInstantiate.transform.SetParent(MedalLoc.transform, false);
 			toInstantiate.transform.Find("Shadow").GetComponent<Text>().text=ClevelX.ToString();
 			toInstantiate.transform.Find("Number").GetComponent<Text>().text=ClevelX.ToString();
@@ -125,7 +125,7 @@ public class HpLife : MonoBehaviour
             {
                 Famage = PrefabDamage2;
             }
-            GameObject toInstantiate = Instantiate(Famage, new Vector3(0, 0, 0), transform.rotation) as GameObject;
+            GameObject toInstantiate = Instantiate(Famage, new Vector3(0, 0, 0), transform.rotation);
             toInstantiate.transform.SetParent(BaseDamage.transform, false);
             HpDamage xFamage = toInstantiate.GetComponent<HpDamage>();
             xFamage.DamageKit(Damage);
@@ -229,7 +229,7 @@ public class HpLife : MonoBehaviour
 		}
 		SpPercent = CurrentHp / WholeHp;
 		HpFill.fillAmount = SpPercent;
-		GameObject toInstantiate = Instantiate(PrefabHeal, new Vector3(0, 0, 0), transform.rotation) as GameObject;
+		GameObject toInstantiate = Instantiate(PrefabHeal, new Vector3(0, 0, 0), transform.rotation);
 		toInstantiate.transform.SetParent(BaseDamage.transform, false);
 		HpDamage xFamage = toInstantiate.GetComponent<HpDamage>();
 		xFamage.HealKit(hphp);

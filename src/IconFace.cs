@@ -101,7 +101,7 @@ public class IconFace : MonoBehaviour {
 		}
 		// With SetParent's second argument false, the zero position becomes the anchor's local
 		// origin, and the scale of 40 is set after parenting, so it is local to the anchor.
-		GameObject ChildHead = Instantiate (HeadChar [HeadId], new Vector3 (0f, 0f, 0f), transform.rotation) as GameObject;
+		GameObject ChildHead = Instantiate (HeadChar [HeadId], new Vector3 (0f, 0f, 0f), transform.rotation);
 		ChildHead.transform.SetParent (HeadPos.transform, false);
 		ChildHead.transform.localScale = new Vector3 (40f, 40f, 40f);
 
@@ -110,7 +110,7 @@ public class IconFace : MonoBehaviour {
 			ObjectDestroy.parent = null;
 			Destroy (ObjectDestroy.gameObject);
 		}
-		ChildHead = Instantiate (EyesMotion [EyeId], new Vector3 (0f, 0f, 0f), transform.rotation) as GameObject;
+		ChildHead = Instantiate (EyesMotion [EyeId], new Vector3 (0f, 0f, 0f), transform.rotation);
 		ChildHead.transform.SetParent (EyesPos.transform, false);
 		ChildHead.transform.localScale = new Vector3 (40f, 40f, 40f);
 
@@ -119,7 +119,7 @@ public class IconFace : MonoBehaviour {
 			ObjectDestroy.parent = null;
 			Destroy (ObjectDestroy.gameObject);
 		}
-		ChildHead = Instantiate (Balbas [AccesId], new Vector3 (0f, 0f, 0f), transform.rotation) as GameObject;
+		ChildHead = Instantiate (Balbas [AccesId], new Vector3 (0f, 0f, 0f), transform.rotation);
 		ChildHead.transform.SetParent (BalbasPos.transform, false);
 		ChildHead.transform.localScale = new Vector3 (40f, 40f, 40f);
 
@@ -128,7 +128,7 @@ public class IconFace : MonoBehaviour {
 			ObjectDestroy.parent = null;
 			Destroy (ObjectDestroy.gameObject);
 		}
-		ChildHead = Instantiate (Ear [EarId], new Vector3 (0f, 0f, 0f), transform.rotation) as GameObject;
+		ChildHead = Instantiate (Ear [EarId], new Vector3 (0f, 0f, 0f), transform.rotation);
 		ChildHead.transform.SetParent (EarPos.transform, false);
 		ChildHead.transform.localScale = new Vector3 (40f, 40f, 40f);
 
@@ -138,7 +138,7 @@ public class IconFace : MonoBehaviour {
 			Destroy (ObjectDestroy.gameObject);
 		}
 		// HeadId also picks the front and back hair, so one id sets three parts.
-		ChildHead = Instantiate (HairFront [HeadId], new Vector3 (0f, 0f, 0f), transform.rotation) as GameObject;
+		ChildHead = Instantiate (HairFront [HeadId], new Vector3 (0f, 0f, 0f), transform.rotation);
 		ChildHead.transform.SetParent (HairFrontPos.transform, false);
 		ChildHead.transform.localScale = new Vector3 (40f, 40f, 40f);
 
@@ -147,7 +147,7 @@ public class IconFace : MonoBehaviour {
 			ObjectDestroy.parent = null;
 			Destroy (ObjectDestroy.gameObject);
 		}
-		ChildHead = Instantiate (HeadBack [HeadId], new Vector3 (0f, 0f, 0f), transform.rotation) as GameObject;
+		ChildHead = Instantiate (HeadBack [HeadId], new Vector3 (0f, 0f, 0f), transform.rotation);
 		ChildHead.transform.SetParent (HairBackPos.transform, false);
 		ChildHead.transform.localScale = new Vector3 (40f, 40f, 40f);
 
@@ -158,7 +158,7 @@ public class IconFace : MonoBehaviour {
 			Destroy (ObjectDestroy.gameObject);
 		}
 		Debug.Log ("jjj" + CupId);
-		ChildHead = Instantiate (HeadCupBack [CupId], new Vector3 (0f, 0f, 0f), transform.rotation) as GameObject;
+		ChildHead = Instantiate (HeadCupBack [CupId], new Vector3 (0f, 0f, 0f), transform.rotation);
 		ChildHead.transform.SetParent (HeadCupBackPos.transform, false);
 		ChildHead.transform.localScale = new Vector3 (40f, 40f, 40f);
 
@@ -179,7 +179,7 @@ public class IconFace : MonoBehaviour {
 		if (CupId == 14 || CupId == 16) {
 			CupAnchor = CupPos2;
 		}
-		ChildHead = Instantiate (HeadCup [CupId], new Vector3 (0f, 0f, 0f), transform.rotation) as GameObject;
+		ChildHead = Instantiate (HeadCup [CupId], new Vector3 (0f, 0f, 0f), transform.rotation);
 		ChildHead.transform.SetParent (CupAnchor.transform, false);
 		ChildHead.transform.localScale = new Vector3 (40f, 40f, 40f);
 

@@ -41,7 +41,7 @@ public class MissionManager : MonoBehaviour {
 
 	public void LoadMision(){
 		//数値
-		GameObject g = (GameObject)Instantiate (
+		GameObject g = Instantiate (
 			Number[MissionId], 
 			new Vector3 (0, 0), 
 			this.transform.rotation
@@ -49,7 +49,7 @@ public class MissionManager : MonoBehaviour {
 		g.transform.SetParent(this.NumberPos.transform, false);
 
 		//ステータス
-		g = (GameObject)Instantiate (
+		g = Instantiate (
 			MStatusText[StatusId], 
 			new Vector3 (0, 0), 
 			this.transform.rotation
@@ -57,7 +57,7 @@ public class MissionManager : MonoBehaviour {
 		g.transform.SetParent(this.TextPos.transform, false);
 
 		//ステータスアイコン
-		g = (GameObject)Instantiate (
+		g = Instantiate (
 			MStatusIcon[StatusId], 
 			new Vector3 (0, 0), 
 			this.transform.rotation

@@ -617,7 +617,7 @@ public class PlayerController : MonoBehaviour {
 										goPrefab = DustLeft;
 									}
 					
-									GameObject gx = Instantiate (goPrefab, DustBase.transform.position, Quaternion.identity) as GameObject;
+									GameObject gx = Instantiate (goPrefab, DustBase.transform.position, Quaternion.identity);
 								}
 						} 
 						mouthAnim.Play ("Grr");

@@ -83,7 +83,7 @@ public class PlayerData : MonoBehaviour {
 			ObjectDestroy.parent = null;
 			Destroy (ObjectDestroy.gameObject);
 		}
-		GameObject ChildPart = Instantiate (Part, new Vector3 (0f, 0f, 0f), transform.rotation) as GameObject;
+		GameObject ChildPart = Instantiate (Part, new Vector3 (0f, 0f, 0f), transform.rotation);
 		ChildPart.transform.SetParent (Pos.transform, false);
 	}
 }
