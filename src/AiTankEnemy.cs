@@ -524,7 +524,7 @@ public class AiTankEnemy : MonoBehaviour
                         {
                             goPrefab = DustLeft;
                         }
-                        GameObject IDust = Instantiate(goPrefab, DustBase.transform.position, Quaternion.identity);
+                        Instantiate(goPrefab, DustBase.transform.position, Quaternion.identity);
 
                     }
                 }
@@ -735,7 +735,6 @@ public class AiTankEnemy : MonoBehaviour
                     ShootAnglez = Mathf.Round(TurretAngle.transform.eulerAngles.z);
                     ShootAnglefinal = CheckTrueAngles(ShootAnglez, myAnglexxx);
                     TurretAngle.transform.localRotation = Quaternion.Euler(0, 0, ShootAnglefinal);
-                    float distanceBida = Mathf.Abs(cameraTransform.position.x - FirePosition.transform.position.x);
                     if (AngDir != null)
                     {
                         Vector2 p1 = new Vector2(FirePosition.transform.position.x, FirePosition.transform.position.y);
@@ -954,7 +953,6 @@ public class AiTankEnemy : MonoBehaviour
                                 ShootAnglez = Mathf.Round(TurretAngle.transform.eulerAngles.z);
                                 ShootAnglefinal = CheckTrueAngles(ShootAnglez, myAnglexxx);
                                 TurretAngle.transform.localRotation = Quaternion.Euler(0, 0, ShootAnglefinal);
-                                float distanceBida = Mathf.Abs(cameraTransform.position.x - FirePosition.transform.position.x);
                                 Vector2 p1 = new Vector2(FirePosition.transform.position.x, FirePosition.transform.position.y);
                                 Vector2 p2 = new Vector2(camPlayer.transform.position.x, camPlayer.transform.position.y);
 
@@ -1509,7 +1507,6 @@ public class AiTankEnemy : MonoBehaviour
                 ShootAnglez = Mathf.Round(TurretAngle2.transform.eulerAngles.z);
                 ShootAnglefinal = CheckTrueAngles(ShootAnglez, myAnglexxx);
                 TurretAngle2.transform.localRotation = Quaternion.Euler(0, 0, ShootAnglefinal);
-                float distanceBida = Mathf.Abs(cameraTransform.position.x - FirePosition2.transform.position.x);
                 if (AngDir != null)
                 {
                     Vector2 p1 = new Vector2(FirePosition2.transform.position.x, FirePosition2.transform.position.y);
@@ -1715,7 +1712,6 @@ public class AiTankEnemy : MonoBehaviour
                 ShootAnglez = Mathf.Round(TurretAngle3.transform.eulerAngles.z);
                 ShootAnglefinal = CheckTrueAngles(ShootAnglez, myAnglexxx);
                 TurretAngle3.transform.localRotation = Quaternion.Euler(0, 0, ShootAnglefinal);
-                float distanceBida = Mathf.Abs(cameraTransform.position.x - FirePosition3.transform.position.x);
                 if (AngDir != null)
                 {
                     Vector2 p1 = new Vector2(FirePosition3.transform.position.x, FirePosition3.transform.position.y);

@@ -253,7 +253,7 @@ public class AiTruck : MonoBehaviour {
 					goPrefab=DustLeft;
 				}
 				 
-				 GameObject dustfx = Instantiate (goPrefab,DustBase.transform.position , Quaternion.identity);
+				 Instantiate (goPrefab,DustBase.transform.position , Quaternion.identity);
 			}
 		}
 		rb.velocity = new Vector3 (speed, rb.velocity.y, 0f);
@@ -284,14 +284,7 @@ public class AiTruck : MonoBehaviour {
 		
 		float xdistance=0f;
 		float ydistance=0f;
-		int RandInt=4;
 		int CurrentTime=0;
-		int AngleNumber=0;
-		float UpperNeatY=2f;
-		float UnderNeatY=3f;
-		float ShootAnglefinal=0;
-		float myAnglexxx=0;
-		float ShootAnglez=0;
 	
 		// CurrentTime never changes, so this loop repeats every second while the coroutine lives.
 		while (CurrentTime<2) {

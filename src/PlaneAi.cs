@@ -330,7 +330,6 @@ public class PlaneAi : MonoBehaviour {
         bool isEnemy = false;
         GameObject EnemyOnSight = null;
 
-        bool findenemy = true;
         while (CurrentTime < 1)
         {
             if (SideBullet == 2)
@@ -363,7 +362,6 @@ public class PlaneAi : MonoBehaviour {
                 }
             }
 
-            findenemy = false;
             if (EnemyOnSight == null && ReadyTO == false)
             {
                 ReadyTO = true;
@@ -449,7 +447,6 @@ public class PlaneAi : MonoBehaviour {
                         }
                         WalkUp(0f);
                         yield return new WaitForSeconds(0.15f);
-                        findenemy = true;
                         turn = false;
                         OverTheTop = false;
                     }
@@ -765,7 +762,6 @@ public class PlaneAi : MonoBehaviour {
 
 
 
-                float NearX = Mathf.Abs(cameraTransform.position.x - FirePosition2.transform.position.x);
                 if (ee != null )
                 {
                     Vector2 characterPos2 = new Vector2(FirePosition2.transform.position.x, FirePosition2.transform.position.y);

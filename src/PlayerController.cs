@@ -283,7 +283,6 @@ public class PlayerController : MonoBehaviour {
 				dirX = CrossPlatformInputManager.GetAxis ("Horizontal");
 				dirY = CrossPlatformInputManager.GetAxis ("Vertical");
 
-				float CAngle = Mathf.Atan2(dirX,dirY);
 				myAngle = Mathf.Atan2 (dirY,dirX) * Mathf.Rad2Deg;
 			Debug.Log (">>>>>>>>>>>MY ANGLE DEFAULT" + myAngle);
 				if (dirY != 0) {
@@ -617,7 +616,7 @@ public class PlayerController : MonoBehaviour {
 										goPrefab = DustLeft;
 									}
 					
-									GameObject gx = Instantiate (goPrefab, DustBase.transform.position, Quaternion.identity);
+									Instantiate (goPrefab, DustBase.transform.position, Quaternion.identity);
 								}
 						} 
 						mouthAnim.Play ("Grr");
