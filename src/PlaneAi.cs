@@ -103,7 +103,7 @@ public class PlaneAi : MonoBehaviour {
 
     Animator anim;
     float myBodyAngle;
-    bool diev;
+    bool died;
 
     AudioSource Audio;
     float ShotAngle;
@@ -191,33 +191,33 @@ public class PlaneAi : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-        if (diev == false)
+        if (died == false)
         {
             MovePlayer(speed);
         }
     }
 
-    public void WalkUp(float Anglexxx)
+    public void WalkUp(float angle)
     {
         if (facingRightx == false)
         {
-            transform.localRotation = Quaternion.Euler(0f, 0f, -Anglexxx);
+            transform.localRotation = Quaternion.Euler(0f, 0f, -angle);
         }
         if (facingRightx == true)
         {
-            transform.localRotation = Quaternion.Euler(0f, 0f, Anglexxx);
+            transform.localRotation = Quaternion.Euler(0f, 0f, angle);
         }
     }
 
-    public void WalkDown(float Anglexxx)
+    public void WalkDown(float angle)
     {
         if (facingRightx == false)
         {
-            transform.localRotation = Quaternion.Euler(0f, 0f, Anglexxx);
+            transform.localRotation = Quaternion.Euler(0f, 0f, angle);
         }
         if (facingRightx == true)
         {
-            transform.localRotation = Quaternion.Euler(0, 0f, -Anglexxx);
+            transform.localRotation = Quaternion.Euler(0, 0f, -angle);
         }
     }
 
@@ -262,7 +262,7 @@ public class PlaneAi : MonoBehaviour {
 
         rb.bodyType = RigidbodyType2D.Dynamic;
 
-        diev = true;
+        died = true;
 
         if (facingRightx == false)
         {
@@ -416,10 +416,10 @@ public class PlaneAi : MonoBehaviour {
 
                         Audio.PlayOneShot(Stif);
 
-                        float jjj = 15f;
-                        for (int xcx = 1; xcx <= 12; xcx++)
+                        float turnStep = 15f;
+                        for (int i = 1; i <= 12; i++)
                         {
-                            WalkUp(jjj * xcx);
+                            WalkUp(turnStep * i);
                             yield return new WaitForSeconds(0.1f);
                             OverTheTop = true;
                         }
@@ -439,10 +439,10 @@ public class PlaneAi : MonoBehaviour {
 
                         BabaTurn = Random.Range(0, 8);
 
-                        float jjj = 15f;
-                        for (int xcx = 1; xcx <= 11; xcx++)
+                        float turnStep = 15f;
+                        for (int i = 1; i <= 11; i++)
                         {
-                            WalkUp(180 + jjj * xcx);
+                            WalkUp(180 + turnStep * i);
                             yield return new WaitForSeconds(0.1f);
                         }
                         WalkUp(0f);
@@ -467,18 +467,18 @@ public class PlaneAi : MonoBehaviour {
             }
 
             int nmn = Random.Range(0, 2);
-            float ggg = 0f;
+            float ceiling = 0f;
 
-            ggg = 4f;
+            ceiling = 4f;
 
             if(UpAndDown == true)
             {
-                ggg = sumBaba;
+                ceiling = sumBaba;
             }
             
             if (turn == false)
             {
-                if (transform.position.y >= ggg && OverTheTop == false)
+                if (transform.position.y >= ceiling && OverTheTop == false)
                 {
                     turn = true;
                     Debug.Log("Up");
@@ -554,8 +554,8 @@ public class PlaneAi : MonoBehaviour {
             if (EnemyTotal > 1)
             {
                 int EnemyTotal2 = EnemyTotal + 1;
-                int jR = Random.Range(0, EnemyTotal2);
-                closest = EnemyList[jR];
+                int pick = Random.Range(0, EnemyTotal2);
+                closest = EnemyList[pick];
             }
         }
 
@@ -576,7 +576,7 @@ public class PlaneAi : MonoBehaviour {
 
         int AngleNumber = 0;
         float ShootAnglefinal = 0f;
-        float myAnglexxx = 0f;
+        float aimAngle = 0f;
         float ShootAnglez = 0f;
 
         float xdistance = 0f;
@@ -596,26 +596,26 @@ public class PlaneAi : MonoBehaviour {
 
             if (Alive == true)
             {
-                GameObject ee = FindClosestEnemy(activatedDistance);
+                GameObject closestEnemy = FindClosestEnemy(activatedDistance);
 
-                if (ee != null)
+                if (closestEnemy != null)
                 {
-                    if (ee.transform.position.x < transform.position.x && facingRight == true)
+                    if (closestEnemy.transform.position.x < transform.position.x && facingRight == true)
                     {
                         smoothLeft();
                     }
 
-                    if (ee.transform.position.x > transform.position.x && facingRight == false)
+                    if (closestEnemy.transform.position.x > transform.position.x && facingRight == false)
                     {
                         smoothRight();
                     }
 
-                    xdistance = Mathf.Abs(ee.transform.position.x - transform.position.x);
-                    ydistance = Mathf.Abs(ee.transform.position.y - transform.position.y);
+                    xdistance = Mathf.Abs(closestEnemy.transform.position.x - transform.position.x);
+                    ydistance = Mathf.Abs(closestEnemy.transform.position.y - transform.position.y);
 
                     if (xdistance > 0f && xdistance <= 0.3 && ydistance > UnderNeatY)
                     {
-                        if (transform.position.y > ee.transform.position.y)
+                        if (transform.position.y > closestEnemy.transform.position.y)
                         {
                             AngleNumber = 16;
                         }
@@ -623,7 +623,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 0.3 && xdistance <= 0.6 && ydistance > UnderNeatY)
                     {
-                        if (transform.position.y > ee.transform.position.y)
+                        if (transform.position.y > closestEnemy.transform.position.y)
                         {
                             AngleNumber = 15;
                         }
@@ -631,7 +631,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 0.6 && xdistance <= 0.8 && ydistance > UnderNeatY)
                     {
-                        if (transform.position.y > ee.transform.position.y)
+                        if (transform.position.y > closestEnemy.transform.position.y)
                         {
                             AngleNumber = 14;
                         }
@@ -639,7 +639,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 0.6 && xdistance <= 0.8 && ydistance > UnderNeatY)
                     {
-                        if (transform.position.y > ee.transform.position.y)
+                        if (transform.position.y > closestEnemy.transform.position.y)
                         {
                             AngleNumber = 13;
                         }
@@ -647,7 +647,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 0.8 && xdistance <= 1f && ydistance > UnderNeatY)
                     {
-                        if (transform.position.y > ee.transform.position.y)
+                        if (transform.position.y > closestEnemy.transform.position.y)
                         {
                             AngleNumber = 0;
                         }
@@ -655,7 +655,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 1f && xdistance <= 2f && ydistance > UnderNeatY)
                     {
-                        if (transform.position.y > ee.transform.position.y)
+                        if (transform.position.y > closestEnemy.transform.position.y)
                         {
                             AngleNumber = 1;
                         }
@@ -663,7 +663,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 2f && xdistance <= 3f && ydistance > UnderNeatY)
                     {
-                        if (transform.position.y > ee.transform.position.y)
+                        if (transform.position.y > closestEnemy.transform.position.y)
                         {
                             AngleNumber = 2;
                         }
@@ -671,7 +671,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 3f && xdistance <= 4f && ydistance > UnderNeatY)
                     {
-                        if (transform.position.y > ee.transform.position.y)
+                        if (transform.position.y > closestEnemy.transform.position.y)
                         {
                             AngleNumber = 3;
                         }
@@ -685,7 +685,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 3f && xdistance <= 4f && ydistance > UpperNeatY)
                     {
-                        if (transform.position.y < ee.transform.position.y)
+                        if (transform.position.y < closestEnemy.transform.position.y)
                         {
                             AngleNumber = 5;
                         }
@@ -693,7 +693,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 2f && xdistance <= 3f && ydistance > UpperNeatY)
                     {
-                        if (transform.position.y < ee.transform.position.y)
+                        if (transform.position.y < closestEnemy.transform.position.y)
                         {
                             AngleNumber = 6;
                         }
@@ -701,7 +701,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 1f && xdistance <= 2f && ydistance > UpperNeatY)
                     {
-                        if (transform.position.y < ee.transform.position.y)
+                        if (transform.position.y < closestEnemy.transform.position.y)
                         {
                             AngleNumber = 7;
                         }
@@ -709,7 +709,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 0.7 && xdistance <= 1f && ydistance > UpperNeatY)
                     {
-                        if (transform.position.y < ee.transform.position.y)
+                        if (transform.position.y < closestEnemy.transform.position.y)
                         {
                             AngleNumber = 8;
                         }
@@ -717,7 +717,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 0.4 && xdistance <= 0.7 && ydistance > UpperNeatY)
                     {
-                        if (transform.position.y < ee.transform.position.y)
+                        if (transform.position.y < closestEnemy.transform.position.y)
                         {
                             AngleNumber = 9;
                         }
@@ -725,7 +725,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 0.2 && xdistance <= 0.4 && ydistance > UpperNeatY)
                     {
-                        if (transform.position.y < ee.transform.position.y)
+                        if (transform.position.y < closestEnemy.transform.position.y)
                         {
                             AngleNumber = 10;
                         }
@@ -733,7 +733,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 0.1 && xdistance <= 0.2 && ydistance > UpperNeatY)
                     {
-                        if (transform.position.y < ee.transform.position.y)
+                        if (transform.position.y < closestEnemy.transform.position.y)
                         {
                             AngleNumber = 11;
                         }
@@ -741,7 +741,7 @@ public class PlaneAi : MonoBehaviour {
 
                     if (xdistance > 0f && xdistance <= 0.1 && ydistance > UpperNeatY)
                     {
-                        if (transform.position.y < ee.transform.position.y)
+                        if (transform.position.y < closestEnemy.transform.position.y)
                         {
                             AngleNumber = 12;
                         }
@@ -751,21 +751,21 @@ public class PlaneAi : MonoBehaviour {
 
 
 
-                myAnglexxx = AngleR[AngleNumber];
+                aimAngle = AngleR[AngleNumber];
 
-                TurretAngle2.transform.localRotation = Quaternion.Euler(0f, 0f, myAnglexxx);
+                TurretAngle2.transform.localRotation = Quaternion.Euler(0f, 0f, aimAngle);
                 ShootAnglez = Mathf.Round(TurretAngle2.transform.eulerAngles.z);
 
-                ShootAnglefinal = CheckTrueAngles(ShootAnglez, myAnglexxx);
+                ShootAnglefinal = CheckTrueAngles(ShootAnglez, aimAngle);
 
                 TurretAngle2.transform.localRotation = Quaternion.Euler(0f, 0f, ShootAnglefinal);
 
 
 
-                if (ee != null )
+                if (closestEnemy != null )
                 {
                     Vector2 characterPos2 = new Vector2(FirePosition2.transform.position.x, FirePosition2.transform.position.y);
-                    Vector2 enemyPos2 = new Vector2(ee.transform.position.x, ee.transform.position.y);
+                    Vector2 enemyPos2 = new Vector2(closestEnemy.transform.position.x, closestEnemy.transform.position.y);
                     Vector2 Direction2 = enemyPos2 - characterPos2;
 
                     float y = -Direction2.y;
@@ -774,7 +774,7 @@ public class PlaneAi : MonoBehaviour {
 
                     float g = Physics.gravity.magnitude;
 
-                    float velocity2 = LaunchSpeed(x, y, g, myAnglexxx * Mathf.Deg2Rad);
+                    float velocity2 = LaunchSpeed(x, y, g, aimAngle * Mathf.Deg2Rad);
 
                     if (velocity2 > 0 && x <= activatedSub)
                     {
@@ -850,7 +850,7 @@ public class PlaneAi : MonoBehaviour {
         }
     }
 
-    public float CheckTrueAngles (float ShootAnglez, float myAnglexxx)
+    public float CheckTrueAngles (float ShootAnglez, float aimAngle)
     {
         float truenum;
         float truenum2 = 0f;
@@ -859,16 +859,16 @@ public class PlaneAi : MonoBehaviour {
         if (facingRight == true)
         {
             truenum2 = ShootAnglez;
-            truenum = myAnglexxx - truenum2;
-            ShootAnglefinal = myAnglexxx + truenum;
+            truenum = aimAngle - truenum2;
+            ShootAnglefinal = aimAngle + truenum;
             Debug.Log(ShootAnglefinal + "<<<<<<<<<<<<< : ");
         }
 
         if (facingRight == false)
         {
             truenum2 = Mathf.Abs(360 - ShootAnglez);
-            truenum = myAnglexxx - truenum2;
-            ShootAnglefinal = myAnglexxx + truenum;
+            truenum = aimAngle - truenum2;
+            ShootAnglefinal = aimAngle + truenum;
         }
 
         return ShootAnglefinal;
@@ -901,7 +901,7 @@ public class PlaneAi : MonoBehaviour {
 
         ShootAngle = Mathf.Round(TurretAngle2.transform.eulerAngles.z);
 
-        ShotAngle = (ShootAngle);
+        ShotAngle = ShootAngle;
         Debug.Log("AngleSHoooooot >>> " + ShootAngle);
 
         Nuzzle = Instantiate(Muzzle, PositionMissille, Quaternion.identity);
@@ -944,9 +944,9 @@ public class PlaneAi : MonoBehaviour {
                 arrow3.transform.localScale = new Vector3(-arrow3.transform.localScale.x, arrow3.transform.localScale.y, arrow3.transform.localScale.z);
             }
 
-            arrow2.GetComponent<Rigidbody2D>().AddForce(Quaternion.Euler(new Vector3(TurretAngle.transform.rotation.eulerAngles.x, TurretAngle.transform.rotation.eulerAngles.y, ShotAngle)) * new Vector3((length + TridenGap1), 0, 0), ForceMode2D.Impulse);
+            arrow2.GetComponent<Rigidbody2D>().AddForce(Quaternion.Euler(new Vector3(TurretAngle.transform.rotation.eulerAngles.x, TurretAngle.transform.rotation.eulerAngles.y, ShotAngle)) * new Vector3(length + TridenGap1, 0, 0), ForceMode2D.Impulse);
 
-            arrow3.GetComponent<Rigidbody2D>().AddForce(Quaternion.Euler(new Vector3(TurretAngle.transform.rotation.eulerAngles.x, TurretAngle.transform.rotation.eulerAngles.y, ShotAngle)) * new Vector3((length - TridenGap1), 0, 0), ForceMode2D.Impulse);
+            arrow3.GetComponent<Rigidbody2D>().AddForce(Quaternion.Euler(new Vector3(TurretAngle.transform.rotation.eulerAngles.x, TurretAngle.transform.rotation.eulerAngles.y, ShotAngle)) * new Vector3(length - TridenGap1, 0, 0), ForceMode2D.Impulse);
 
             if (DestructBuild == false)
             {
@@ -1120,7 +1120,7 @@ public class PlaneAi : MonoBehaviour {
 
         ShootAngle = 0f;
 
-        ShotAngle = (ShootAngle);
+        ShotAngle = ShootAngle;
         
 
         GameObject arrow = Instantiate(Bullet[GunId], PositionMissille, Quaternion.identity);
