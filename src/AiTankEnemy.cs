@@ -246,19 +246,19 @@ public class AiTankEnemy : MonoBehaviour
         }
         if (!IgnoreRay && onGround)
         {
-            float myyAngle, myyAnglez;
+            float angle, finalAngle;
             RaycastHit2D[] hits = new RaycastHit2D[2];
             int hitNumber = Physics2D.RaycastNonAlloc(transform.position, -Vector2.up, hits);
             if (hitNumber > 1)
             {
-                myyAngle = Mathf.Atan2(hits[1].normal.x, hits[1].normal.y) * Mathf.Rad2Deg;
-                myyAnglez = -Mathf.Abs(myyAngle);
-                if (myyAngle < 0)
+                angle = Mathf.Atan2(hits[1].normal.x, hits[1].normal.y) * Mathf.Rad2Deg;
+                finalAngle = -Mathf.Abs(angle);
+                if (angle < 0)
                 {
-                    myyAnglez = Mathf.Abs(myyAngle);
+                    finalAngle = Mathf.Abs(angle);
                 }
 
-                transform.rotation = Quaternion.Euler(0, 0, myyAnglez);
+                transform.rotation = Quaternion.Euler(0, 0, finalAngle);
             }
             
         }
@@ -513,8 +513,8 @@ public class AiTankEnemy : MonoBehaviour
                     }
                     if (DustBase.transform.childCount == 0)
                     {
-                        GameObject YS = Instantiate(EmptyDust, new Vector3(0f, 0f, 0f), transform.rotation);
-                        YS.transform.SetParent(DustBase.transform, false);
+                        GameObject TempEmptyDust = Instantiate(EmptyDust, new Vector3(0f, 0f, 0f), transform.rotation);
+                        TempEmptyDust.transform.SetParent(DustBase.transform, false);
 
                         if (facingRight)
                         {
@@ -563,7 +563,7 @@ public class AiTankEnemy : MonoBehaviour
         float UpperNeatY = 2f;
         float UnderNeatY = 3f;
         float ShootAnglefinal = 0f;
-        float myAnglexxx = 0f;
+        float aimAngle = 0f;
         float ShootAnglez = 0f;
         float xdistance = 0;
         float ydistance = 0;
@@ -730,10 +730,10 @@ public class AiTankEnemy : MonoBehaviour
                         }
 
                     }
-                    myAnglexxx = AngleR[AngleNumber];
-                    TurretAngle.transform.localRotation = Quaternion.Euler(0, 0, myAnglexxx);
+                    aimAngle = AngleR[AngleNumber];
+                    TurretAngle.transform.localRotation = Quaternion.Euler(0, 0, aimAngle);
                     ShootAnglez = Mathf.Round(TurretAngle.transform.eulerAngles.z);
-                    ShootAnglefinal = CheckTrueAngles(ShootAnglez, myAnglexxx);
+                    ShootAnglefinal = CheckTrueAngles(ShootAnglez, aimAngle);
                     TurretAngle.transform.localRotation = Quaternion.Euler(0, 0, ShootAnglefinal);
                     if (AngDir != null)
                     {
@@ -756,10 +756,10 @@ public class AiTankEnemy : MonoBehaviour
                         float gravity = Physics.gravity.magnitude;
 
                         //Acquire the velocity required to shoot the projectile at the target based on the constants.       
-                        float VVV = LaunchSpeed(distance, yOffset, gravity, myAnglexxx * Mathf.Deg2Rad);
-                        if (VVV > 0f && distance <= AimingDistance)
+                        float launchSpeed = LaunchSpeed(distance, yOffset, gravity, aimAngle * Mathf.Deg2Rad);
+                        if (launchSpeed > 0f && distance <= AimingDistance)
                         {
-                            shootGun(VVV);
+                            shootGun(launchSpeed);
                         }
                     }
                     else if (AngDir == null)
@@ -788,7 +788,7 @@ public class AiTankEnemy : MonoBehaviour
         float UpperNeatY = 2f;
         float UnderNeatY = 3f;
         float ShootAnglefinal = 0f;
-        float myAnglexxx = 0f;
+        float aimAngle = 0f;
         float ShootAnglez = 0f;
         while (CurrentTime < 2)
         {
@@ -948,10 +948,10 @@ public class AiTankEnemy : MonoBehaviour
                                         AngleNumber = 12;
                                     }
                                 }
-                                myAnglexxx = AngleR[AngleNumber];
-                                TurretAngle.transform.localRotation = Quaternion.Euler(0, 0, myAnglexxx);
+                                aimAngle = AngleR[AngleNumber];
+                                TurretAngle.transform.localRotation = Quaternion.Euler(0, 0, aimAngle);
                                 ShootAnglez = Mathf.Round(TurretAngle.transform.eulerAngles.z);
-                                ShootAnglefinal = CheckTrueAngles(ShootAnglez, myAnglexxx);
+                                ShootAnglefinal = CheckTrueAngles(ShootAnglez, aimAngle);
                                 TurretAngle.transform.localRotation = Quaternion.Euler(0, 0, ShootAnglefinal);
                                 Vector2 p1 = new Vector2(FirePosition.transform.position.x, FirePosition.transform.position.y);
                                 Vector2 p2 = new Vector2(camPlayer.transform.position.x, camPlayer.transform.position.y);
@@ -972,11 +972,11 @@ public class AiTankEnemy : MonoBehaviour
                                 float gravity = Physics.gravity.magnitude;
 
                                 //Acquire the velocity required to shoot the projectile at the target based on the constants.       
-                                float VVV = LaunchSpeed(distance, yOffset, gravity, myAnglexxx * Mathf.Deg2Rad);
-                                if (VVV > 0f && distance <= AimingDistance)
+                                float launchSpeed = LaunchSpeed(distance, yOffset, gravity, aimAngle * Mathf.Deg2Rad);
+                                if (launchSpeed > 0f && distance <= AimingDistance)
                                 {
                                     yield return new WaitForSeconds(StopAndGun);
-                                    shootGun(VVV);
+                                    shootGun(launchSpeed);
 
                                 }
 
@@ -999,7 +999,7 @@ public class AiTankEnemy : MonoBehaviour
         }
     }
     
-    public float CheckTrueAngles(float ShootAnglez, float myAnglexxx)
+    public float CheckTrueAngles(float ShootAnglez, float aimAngle)
     {
         float asc;
         float tryTr = 0;
@@ -1007,14 +1007,14 @@ public class AiTankEnemy : MonoBehaviour
         if (facingRight)
         {
             tryTr = ShootAnglez;
-            asc = myAnglexxx - tryTr;
-            asc2 = myAnglexxx + asc;
+            asc = aimAngle - tryTr;
+            asc2 = aimAngle + asc;
         }
         if (!facingRight)
         {
-            tryTr = Mathf.Abs((360f - ShootAnglez));
-            asc = myAnglexxx - tryTr;
-            asc2 = myAnglexxx + asc;
+            tryTr = Mathf.Abs(360f - ShootAnglez);
+            asc = aimAngle - tryTr;
+            asc2 = aimAngle + asc;
         }
 
         return asc2;
@@ -1366,7 +1366,7 @@ public class AiTankEnemy : MonoBehaviour
         float UpperNeatY = 2f;
         float UnderNeatY = 3f;
         float ShootAnglefinal = 0f;
-        float myAnglexxx = 0f;
+        float aimAngle = 0f;
         float ShootAnglez = 0f;
         float xdistance = 0;
         float ydistance = 0;
@@ -1502,10 +1502,10 @@ public class AiTankEnemy : MonoBehaviour
                     }
 
                 }
-                myAnglexxx = AngleR[AngleNumber];
-                TurretAngle2.transform.localRotation = Quaternion.Euler(0, 0, myAnglexxx);
+                aimAngle = AngleR[AngleNumber];
+                TurretAngle2.transform.localRotation = Quaternion.Euler(0, 0, aimAngle);
                 ShootAnglez = Mathf.Round(TurretAngle2.transform.eulerAngles.z);
-                ShootAnglefinal = CheckTrueAngles(ShootAnglez, myAnglexxx);
+                ShootAnglefinal = CheckTrueAngles(ShootAnglez, aimAngle);
                 TurretAngle2.transform.localRotation = Quaternion.Euler(0, 0, ShootAnglefinal);
                 if (AngDir != null)
                 {
@@ -1528,10 +1528,10 @@ public class AiTankEnemy : MonoBehaviour
                     float gravity = Physics.gravity.magnitude;
 
                     //Acquire the velocity required to shoot the projectile at the target based on the constants.       
-                    float VVV = LaunchSpeed(distance, yOffset, gravity, myAnglexxx * Mathf.Deg2Rad);
-                    if (VVV > 0f && distance <= activatedSub)
+                    float launchSpeed = LaunchSpeed(distance, yOffset, gravity, aimAngle * Mathf.Deg2Rad);
+                    if (launchSpeed > 0f && distance <= activatedSub)
                     {
-                        SubshootGun(VVV);
+                        SubshootGun(launchSpeed);
                     }
                 }
                 else if (AngDir == null)
@@ -1571,7 +1571,7 @@ public class AiTankEnemy : MonoBehaviour
         float UpperNeatY = 2f;
         float UnderNeatY = 3f;
         float ShootAnglefinal = 0f;
-        float myAnglexxx = 0f;
+        float aimAngle = 0f;
         float ShootAnglez = 0f;
         float xdistance = 0;
         float ydistance = 0;
@@ -1707,10 +1707,10 @@ public class AiTankEnemy : MonoBehaviour
                     }
 
                 }
-                myAnglexxx = AngleR[AngleNumber];
-                TurretAngle3.transform.localRotation = Quaternion.Euler(0, 0, myAnglexxx);
+                aimAngle = AngleR[AngleNumber];
+                TurretAngle3.transform.localRotation = Quaternion.Euler(0, 0, aimAngle);
                 ShootAnglez = Mathf.Round(TurretAngle3.transform.eulerAngles.z);
-                ShootAnglefinal = CheckTrueAngles(ShootAnglez, myAnglexxx);
+                ShootAnglefinal = CheckTrueAngles(ShootAnglez, aimAngle);
                 TurretAngle3.transform.localRotation = Quaternion.Euler(0, 0, ShootAnglefinal);
                 if (AngDir != null)
                 {
@@ -1733,12 +1733,12 @@ public class AiTankEnemy : MonoBehaviour
                     float gravity = Physics.gravity.magnitude;
 
                     //Acquire the velocity required to shoot the projectile at the target based on the constants.       
-                    float VVV = LaunchSpeed(distance, yOffset, gravity, myAnglexxx * Mathf.Deg2Rad);
-                    Debug.Log(distance + "test>>>>" + myAnglexxx);
-                    if (VVV > 0f && distance <= activatedSub2)
+                    float launchSpeed = LaunchSpeed(distance, yOffset, gravity, aimAngle * Mathf.Deg2Rad);
+                    Debug.Log(distance + "test>>>>" + aimAngle);
+                    if (launchSpeed > 0f && distance <= activatedSub2)
                     {
                         Debug.Log("test>>>>FIREEEEEEEEEEEEEEEEEEEEEEEEEEEEEEEEEEEEEEE");
-                        SubshootGun2(VVV);
+                        SubshootGun2(launchSpeed);
                     }
                 }
                 else if (AngDir == null)
