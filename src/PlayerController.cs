@@ -257,9 +257,9 @@ public class PlayerController : MonoBehaviour {
 				
 			if(transform.localScale.x < 0){
 				facingRight = false;
-				Vector3 thescale1xx = PanelName.transform.localScale;
-				thescale1xx.x = -Mathf.Abs (thescale1xx.x);
-				PanelName.transform.localScale = thescale1xx;
+				Vector3 theScale = PanelName.transform.localScale;
+				theScale.x = -Mathf.Abs (theScale.x);
+				PanelName.transform.localScale = theScale;
 
 				if (transform.localEulerAngles.z != 0) {
 					PanelName.transform.localRotation = Quaternion.Euler(0f, 0f, transform.localEulerAngles.z);
@@ -268,9 +268,9 @@ public class PlayerController : MonoBehaviour {
 
 			if(transform.localScale.x > 0){
 				facingRight= true;
-				Vector3 thescale23x = PanelName.transform.localScale;
-				thescale23x.x = Mathf.Abs (thescale23x.x);
-				PanelName.transform.localScale = thescale23x;
+				Vector3 theScale = PanelName.transform.localScale;
+				theScale.x = Mathf.Abs (theScale.x);
+				PanelName.transform.localScale = theScale;
 
 				if (transform.localEulerAngles.z != 0) {
 					PanelName.transform.localRotation = Quaternion.Euler(0f,0f, -Mathf.Abs(transform.localEulerAngles.z));
@@ -606,8 +606,8 @@ public class PlayerController : MonoBehaviour {
 								if (DustBase.transform.childCount == 0) {
 
 									//dust particle
-									GameObject plane = GameObject.Instantiate(EmptyDust, new Vector3(0, 0, 0), this.transform.rotation);
-									plane.transform.SetParent (DustBase.transform, false);  
+									GameObject TempEmptyDust = GameObject.Instantiate(EmptyDust, new Vector3(0, 0, 0), this.transform.rotation);
+									TempEmptyDust.transform.SetParent (DustBase.transform, false);  
 
 									if (facingRight == true) {
 										goPrefab = DustRight;
