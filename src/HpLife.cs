@@ -37,7 +37,7 @@ public class HpLife : MonoBehaviour
     public GameObject PrefabDamage;
 	public GameObject PrefabDamage2;
     public GameObject PrefabHeal;
-    GameObject Famage;
+    GameObject DamagePrefab;
 
     public float MyPowValue;
     private float PowValueWhole = 10000;
@@ -120,15 +120,15 @@ public class HpLife : MonoBehaviour
             }
             SpPercent = CurrentHp / WholeHp;
             HpFill.fillAmount = SpPercent;
-            Famage = PrefabDamage;
+            DamagePrefab = PrefabDamage;
             if (CRT == 1)
             {
-                Famage = PrefabDamage2;
+                DamagePrefab = PrefabDamage2;
             }
-            GameObject toInstantiate = Instantiate(Famage, new Vector3(0, 0, 0), transform.rotation);
+            GameObject toInstantiate = Instantiate(DamagePrefab, new Vector3(0, 0, 0), transform.rotation);
             toInstantiate.transform.SetParent(BaseDamage.transform, false);
-            HpDamage xFamage = toInstantiate.GetComponent<HpDamage>();
-            xFamage.DamageKit(Damage);
+            HpDamage hpDamage = toInstantiate.GetComponent<HpDamage>();
+            hpDamage.DamageKit(Damage);
 
             int xS = Random.Range(0, 4);
             int xD = Random.Range(1, 3);
@@ -231,8 +231,8 @@ public class HpLife : MonoBehaviour
 		HpFill.fillAmount = SpPercent;
 		GameObject toInstantiate = Instantiate(PrefabHeal, new Vector3(0, 0, 0), transform.rotation);
 		toInstantiate.transform.SetParent(BaseDamage.transform, false);
-		HpDamage xFamage = toInstantiate.GetComponent<HpDamage>();
-		xFamage.HealKit(hphp);
+		HpDamage hpDamage = toInstantiate.GetComponent<HpDamage>();
+		hpDamage.HealKit(hphp);
 	}
 	
 	public void DestroyObjectPlayer()

@@ -82,13 +82,13 @@ public class IconFace : MonoBehaviour {
 		// When the portrait is mirrored by a negative x scale, the bar and the number also get a
 		// negative x scale. Mathf.Abs gives the same result on repeated calls.
 		if (transform.localScale.x < 0) {
-			Vector3 whatever = BarG.transform.localScale;
-			whatever.x = -Mathf.Abs(whatever.x);
-			BarG.transform.localScale = whatever;
+			Vector3 barScale = BarG.transform.localScale;
+			barScale.x = -Mathf.Abs(barScale.x);
+			BarG.transform.localScale = barScale;
 
-			Vector3 ww = TurnNumber.transform.localScale;
-			ww.x = -Mathf.Abs(ww.x);
-			TurnNumber.transform.localScale=ww;
+			Vector3 numberScale = TurnNumber.transform.localScale;
+			numberScale.x = -Mathf.Abs(numberScale.x);
+			TurnNumber.transform.localScale=numberScale;
 		}
 
 
