@@ -83,23 +83,23 @@ public class HpLife : MonoBehaviour
 		
 		if(GoUpdate && ClevelX>0){
 		
-			int xInt=0;
+			int medalIndex=0;
 			if(ClevelX>=1 && ClevelX<=10){
-				xInt=0;
+				medalIndex=0;
 			}
 			if(ClevelX>=11 && ClevelX<=20){
-				xInt=1;
+				medalIndex=1;
 			}
 			if(ClevelX>=21 && ClevelX<=30){
-				xInt=2;
+				medalIndex=2;
 			}
 			if(ClevelX>=31 && ClevelX<=40){
-				xInt=3;
+				medalIndex=3;
 			}
 			if(ClevelX>=41 && ClevelX<=50){
-				xInt=4;
+				medalIndex=4;
 			}
-			GameObject toInstantiate = Instantiate(Medalion[xInt], new Vector3(0,0,0), transform.rotation);
+			GameObject toInstantiate = Instantiate(Medalion[medalIndex], new Vector3(0,0,0), transform.rotation);
 			toInstantiate.transform.SetParent(MedalLoc.transform, false);
 			toInstantiate.transform.Find("Shadow").GetComponent<Text>().text=ClevelX.ToString();
 			toInstantiate.transform.Find("Number").GetComponent<Text>().text=ClevelX.ToString();
@@ -130,12 +130,12 @@ public class HpLife : MonoBehaviour
             HpDamage hpDamage = toInstantiate.GetComponent<HpDamage>();
             hpDamage.DamageKit(Damage);
 
-            int xS = Random.Range(0, 4);
-            int xD = Random.Range(1, 3);
+            int soundIndex = Random.Range(0, 4);
+            int dieNumber = Random.Range(1, 3);
             if (CurrentHp <= 0)
             {
-				SourceAudio.PlayOneShot(AudioDie[xS]);
-                anim.Play("Die"+xD);
+				SourceAudio.PlayOneShot(AudioDie[soundIndex]);
+                anim.Play("Die"+dieNumber);
                 if (playerReal && !tank && !Truck && !Xplane)
                 {
                     PlayerController fc = gameObject.GetComponent<PlayerController>();
@@ -173,7 +173,7 @@ public class HpLife : MonoBehaviour
             }
             if (CurrentHp > 0)
             {
-				SourceAudio.PlayOneShot(AudioHurt[xS]);
+				SourceAudio.PlayOneShot(AudioHurt[soundIndex]);
                 if (playerReal && !tank && !Truck && !Xplane)
                 {
                     PlayerController fc = gameObject.GetComponent<PlayerController>();
@@ -221,8 +221,8 @@ public class HpLife : MonoBehaviour
 	
 	
 	public void HpHeal(){
-		int hphp=(int)(WholeHp*0.25f);
-		CurrentHp=CurrentHp+hphp;
+		int heal=(int)(WholeHp*0.25f);
+		CurrentHp=CurrentHp+heal;
 		if(CurrentHp>WholeHp)
 		{
 			CurrentHp=WholeHp;
@@ -232,7 +232,7 @@ public class HpLife : MonoBehaviour
 		GameObject toInstantiate = Instantiate(PrefabHeal, new Vector3(0, 0, 0), transform.rotation);
 		toInstantiate.transform.SetParent(BaseDamage.transform, false);
 		HpDamage hpDamage = toInstantiate.GetComponent<HpDamage>();
-		hpDamage.HealKit(hphp);
+		hpDamage.HealKit(heal);
 	}
 	
 	public void DestroyObjectPlayer()
