@@ -157,8 +157,7 @@ public class ItemShop : MonoBehaviour {
 			Equipp.SetActive (true);
 
 			Game gamex = UserAccountManager.GetDataFresh ();
-			int MdlUp = UserAccountManager.Medal - PriceItem;
-			gamex.Medal = MdlUp;
+			gamex.Medal = UserAccountManager.Medal - PriceItem;
 			gamex.ItemShopStatus [ItemID] = 1;
 			Debug.Log(">>>>>>>>>>>>>>>Medald");
 
